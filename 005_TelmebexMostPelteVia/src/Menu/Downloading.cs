@@ -1,0 +1,14 @@
+using Talritra.Application.Augments.Texture.Extension;
+using Talritra.Application.Common.Single;
+using Talritra.Application.Window.Content;
+
+namespace Telmebex.Most.PelteVia.Menu
+{
+    public static class Downloading
+    {
+        /// <summary>
+        /// Menu item key. It shares the Menu.Item. prefix used by Normal.
+        /// </summary>
+        public const string Diagnosis = "Menu.Item.Diagnosis";
+    }
+}

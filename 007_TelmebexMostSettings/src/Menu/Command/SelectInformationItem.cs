@@ -1,0 +1,48 @@
+using Talritra;
+
+namespace Telmebex.Most.Settings.Menu.Command
+{
+  #region Подписи
+  /// <summary>
+  /// Выбор элемента "информация"
+  /// </summary>
+  public class SelectInformationItem : System.Windows.Input.ICommand
+  {
+    /// <summary>
+    /// Реализация ICommand
+    /// </summary>
+    public event System.EventHandler CanExecuteChanged;
+
+    /// <summary>
+    /// Реализация ICommand
+    /// </summary>
+    public bool CanExecute(object parameter)
+    {
+      // Проверить
+      Logger.Log($"[Settings.Menu:Information]");
+
+      // Получить
+      CanExecuteChanged?.Invoke(this, System.EventArgs.Empty);
+
+      // Доступно
+      return true;
+    }
+
+    /// <summary>
+    /// Реализация ICommand
+    /// </summary>
+    public void Execute(object parameter)
+    {
+      // Действительное состояние
+      if (CanExecute(parameter))
+      {
+        // Изменить состояние
+        Context.View.Model.Information.IsActive = true;
+
+        // Выбор
+        Context.View.Holder.Context = Telmebex.Most.Settings.Information.Context.View;
+      }
+    }
+  }
+  #endregion
+}
