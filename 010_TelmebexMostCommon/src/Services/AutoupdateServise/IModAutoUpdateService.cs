@@ -1,0 +1,6 @@
+namespace Telmebex.Most.Common.Services.AutoupdateServise;
+
+public interface IModAutoUpdateService
+{
+    void StartAutoUpdates();
+}

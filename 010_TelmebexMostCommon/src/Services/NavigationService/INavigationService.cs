@@ -1,0 +1,11 @@
+using System.Threading.Tasks;
+
+namespace Telmebex.Most.Common.Services.NavigationService;
+
+public interface INavigationService
+{
+    /// <summary>
+    /// Sections: "Modifications", "Information", "Settings".
+    /// </summary>
+    Task NavigateToAsync(string section, object parameter = null);
+}
