@@ -1,0 +1,50 @@
+namespace Telmebex.Most.Background.Application
+{
+	/// <summary>
+	/// State of the program's own update; every change is announced.
+	/// </summary>
+	public class Model
+	{
+		public enum States
+		{
+			ReadyToWork,
+			Чтение_конфигурации,
+			CheckingRoot,
+			CheckingSection,
+			Получение_наборов_отличий,
+			Обновление,
+			UpdatingDone,
+			Unavailable,
+			DownloadUpdateError,
+			ApplicationError,
+			AuthenticationError,
+			UpdatingError,
+			ValidationError,
+			Updating,
+			appStartDone,
+			coreUpdated
+		}
+
+		private States state;
+
+		/// <summary>
+		/// The downloaded installer of the newer version; null until Storage.Download has it.
+		/// </summary>
+		public string Path { get; set; }
+
+		public event System.EventHandler<States> StateChanged;
+
+		public States State
+		{
+			get { return state; }
+			set
+			{
+				if (state != value)
+				{
+					state = value;
+					StateChanged?.Invoke(this, value);
+				}
+			}
+		}
+	}
+}

@@ -1,0 +1,45 @@
+namespace Telmebex.Most.Background.Modifications.Model
+{
+	public enum States
+	{
+		Normal,
+		Selecting,
+		Installing,
+		Downloading,
+		Downloaded,
+		Normalized,
+		Interrupted,
+		FileAccessError,
+		Damaged,
+		Uninstalled,
+		Installed,
+		clean,
+		done,
+		changed
+	}
+
+	/// <summary>
+	/// State of an install and, when a package is damaged or locked, the modification it belongs to.
+	/// </summary>
+	public class Status
+	{
+		private States state;
+
+		public event System.EventHandler<States> StateChanged;
+
+		public States State
+		{
+			get { return state; }
+			set
+			{
+				if (state != value)
+				{
+					state = value;
+					StateChanged?.Invoke(this, value);
+				}
+			}
+		}
+
+		public string CorruptedModification { get; set; }
+	}
+}
