@@ -3,7 +3,7 @@ namespace Telmebex.Most.Background.Application
 	/// <summary>
 	/// State of the program's own update; every change is announced.
 	/// </summary>
-	public class Model
+	public class Model : Stateful<Model.States>
 	{
 		public enum States
 		{
@@ -25,26 +25,10 @@ namespace Telmebex.Most.Background.Application
 			coreUpdated
 		}
 
-		private States state;
 
 		/// <summary>
 		/// The downloaded installer of the newer version; null until Storage.Download has it.
 		/// </summary>
 		public string Path { get; set; }
-
-		public event System.EventHandler<States> StateChanged;
-
-		public States State
-		{
-			get { return state; }
-			set
-			{
-				if (state != value)
-				{
-					state = value;
-					StateChanged?.Invoke(this, value);
-				}
-			}
-		}
 	}
 }

@@ -4,7 +4,7 @@ namespace Telmebex.Most.Background.Configurations
 	/// State of the local configurations: loaded, updated from the server, or in need of a look
 	/// by the user.
 	/// </summary>
-	public class Model
+	public class Model : Stateful<Model.States>
 	{
 		public enum States
 		{
@@ -13,23 +13,6 @@ namespace Telmebex.Most.Background.Configurations
 			Предупреждение,
 			configUpdated,
 			done
-		}
-
-		private States state;
-
-		public event System.EventHandler<States> StateChanged;
-
-		public States State
-		{
-			get { return state; }
-			set
-			{
-				if (state != value)
-				{
-					state = value;
-					StateChanged?.Invoke(this, value);
-				}
-			}
 		}
 	}
 }

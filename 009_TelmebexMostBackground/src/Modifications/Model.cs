@@ -21,25 +21,8 @@ namespace Telmebex.Most.Background.Modifications.Model
 	/// <summary>
 	/// State of an install and, when a package is damaged or locked, the modification it belongs to.
 	/// </summary>
-	public class Status
+	public class Status : Stateful<States>
 	{
-		private States state;
-
-		public event System.EventHandler<States> StateChanged;
-
-		public States State
-		{
-			get { return state; }
-			set
-			{
-				if (state != value)
-				{
-					state = value;
-					StateChanged?.Invoke(this, value);
-				}
-			}
-		}
-
 		public string CorruptedModification { get; set; }
 	}
 }
