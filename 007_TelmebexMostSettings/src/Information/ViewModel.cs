@@ -297,7 +297,7 @@ namespace Telmebex.Most.Settings.Information
             catch (Exception ex)
             {
                 // Runs the error reset and the failure tray notice through the dispatcher.
-                await Application.Current.Dispatcher.InvokeAsync(() =>
+                await System.Windows.Application.Current.Dispatcher.InvokeAsync(() =>
                 {
                     ReportStatus = "Ошибка: " + ex.Message;
                     ReportProgress = 0;
