@@ -1,5 +1,3 @@
-using Telmebex.Most.Settings.Application.Model.Settings.Portable;
-
 namespace Telmebex.Most.PelteVia
 {
     public static class Context

@@ -1,12 +1,8 @@
-using AppContext = Telmebex.Most.Common.ApplicationContext;
 using Talritra.Application.Model;
 using System;
-using Telmebex.Most.Common.Services.SettingsService;
 using Telmebex.Most.PelteVia.Modifications.Handler;
 
 namespace Telmebex.Most.PelteVia.MainWindow;
-
-using Context = Common.ApplicationContext;
 
 public class Factory
 {

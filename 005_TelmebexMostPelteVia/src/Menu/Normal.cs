@@ -1,7 +1,3 @@
-using Talritra.Application.Augments.Texture.Extension;
-using Talritra.Application.Common.Single;
-using Talritra.Application.Window.Content;
-
 namespace Telmebex.Most.PelteVia.Menu
 {
     public static class Normal

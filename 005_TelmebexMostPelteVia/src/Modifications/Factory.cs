@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using Talritra.Control.Converters;
 using Telmebex.Most.Background.Modifications.Model;
 using Telmebex.Most.PelteVia.Groups;
 using Telmebex.Most.PelteVia.Modifications.Status;

@@ -1,10 +1,8 @@
-using AppContext = Telmebex.Most.Common.ApplicationContext;
 using System;
 using System.Windows.Input;
 
 namespace Telmebex.Most.PelteVia.Menu.Command;
 using Talritra.Extensions;
-using Context = Common.ApplicationContext;
 
 /// <summary>
 /// Opens the modifications page only when configurations loaded successfully and the active client

@@ -1,10 +1,8 @@
-using AppContext = Telmebex.Most.Common.ApplicationContext;
 using System;
 using System.Windows.Input;
 
 namespace Telmebex.Most.PelteVia.Menu.Command;
 
-using Context = Common.ApplicationContext;
 
 /// <summary>
 /// Opens the settings page. Unlike the modifications command, a frozen modifications view blocks it

@@ -149,11 +149,24 @@ namespace Telmebex.Most.PelteVia.Modifications.Installed
             {
                 if (viewModel != null)
                 {
+                    var text = Generate(title, platform, path, timestamp, viewModel).ToString();
+                    System.Windows.Clipboard.SetText(text);
+                    Console.WriteLine(text);
+                }
+            }
+
+            /// <summary>
+            /// The report that Copy puts on the clipboard; empty for a null view model.
+            /// </summary>
+            public static StringBuilder Generate(string title, string platform, string path, DateTime timestamp, ViewModel viewModel)
+            {
+                var report = new StringBuilder();
+                if (viewModel != null)
+                {
 
                     // Memory.Total is taken as kilobytes.
                     string ram = Talritra.Application.VolumeConverter.FromKiloBytes(Talritra.Computer.Memory.Total).ToString("0");
                     
-                    var report = new StringBuilder();
                     report.AppendLine(Talritra.OperatingSystem.Title + " " + Talritra.Platform.Name + " [" + ram + "]");
                     report.AppendLine(title + " (" + platform + ")");
                     report.AppendLine(path);
@@ -165,11 +178,8 @@ namespace Telmebex.Most.PelteVia.Modifications.Installed
                     }
                     Files.Append(viewModel.UnidentifiedFiles, "Most.Modifications.Files.Unidentified.Message", report);
                     Files.Append(viewModel.ModifiedFiles, "Most.Modifications.Files.Modified.Message", report);
-                    var text = report.ToString();
-                    System.Windows.Clipboard.SetText(text);
-                    Console.WriteLine(text);
-
                 }
+                return report;
             }
 
             private static void Append(StringBuilder report, DateTime timestamp)

@@ -1,5 +1,3 @@
-using Telmebex.Most.Configurations.Application.Live;
-
 namespace Telmebex.Most.PelteVia.Application.Status.AccessDenied
 {
     public partial class View

@@ -1,6 +1,5 @@
 using System.Threading;
 using System.Threading.Tasks;
-using Talritra.Core.Diagnostics;
 using Telmebex.Most.Common;
 
 namespace Telmebex.Most.PelteVia.MainWindow.Services.ModUpdateDataProvider;

@@ -31,7 +31,7 @@ namespace Telmebex.Most.PelteVia.MainWindow.Services.ModUpdateDataProvider
         {
             // Background priority queues the write behind pending input and rendering. The
             // returned task completes only after the delegate has run on the UI thread.
-            await Application.Current.Dispatcher.InvokeAsync(() =>
+            await System.Windows.Application.Current.Dispatcher.InvokeAsync(() =>
             {
                 var currentView = AppContext.GetView();
                 if (currentView?.Application != null)
@@ -44,7 +44,7 @@ namespace Telmebex.Most.PelteVia.MainWindow.Services.ModUpdateDataProvider
 
         public async Task SetConfigurationStatusAsync(VC.States state, CancellationToken cancellationToken)
         {
-            await Application.Current.Dispatcher.InvokeAsync(() =>
+            await System.Windows.Application.Current.Dispatcher.InvokeAsync(() =>
             {
                 var currentView = AppContext.GetView();
                 if (currentView?.Configurations != null)
@@ -57,7 +57,7 @@ namespace Telmebex.Most.PelteVia.MainWindow.Services.ModUpdateDataProvider
 
         public async Task SetModificationStatusAsync(VM.States state, CancellationToken cancellationToken)
         {
-            await Application.Current.Dispatcher.InvokeAsync(() =>
+            await System.Windows.Application.Current.Dispatcher.InvokeAsync(() =>
             {
                 var currentView = AppContext.GetView();
                 if (currentView?.Modifications?.Handler?.Install?.View != null)
@@ -70,7 +70,7 @@ namespace Telmebex.Most.PelteVia.MainWindow.Services.ModUpdateDataProvider
 
         public async Task SetPlayStatusAsync(PlayViewModel.Statuses status, CancellationToken cancellationToken)
         {
-            await Application.Current.Dispatcher.InvokeAsync(() =>
+            await System.Windows.Application.Current.Dispatcher.InvokeAsync(() =>
             {
                 var playView = AppContext.GetView()?.Modifications?.Status?.Play;
                 if (playView != null && playView.ViewModel != null)
@@ -84,7 +84,7 @@ namespace Telmebex.Most.PelteVia.MainWindow.Services.ModUpdateDataProvider
 
         public async Task<VA.States> GetApplicationStatusAsync(CancellationToken cancellationToken)
         {
-            return await Application.Current.Dispatcher.InvokeAsync(() =>
+            return await System.Windows.Application.Current.Dispatcher.InvokeAsync(() =>
             {
                 // A missing view or application yields default(VA.States), which the caller cannot
                 // tell apart from a real state with that value.
@@ -94,7 +94,7 @@ namespace Telmebex.Most.PelteVia.MainWindow.Services.ModUpdateDataProvider
 
         public async Task<Telmebex.Most.Background.Configurations.Model.States> GetConfigurationStatusAsync(CancellationToken cancellationToken)
         {
-            return await Application.Current.Dispatcher.InvokeAsync(() =>
+            return await System.Windows.Application.Current.Dispatcher.InvokeAsync(() =>
             {
                 return AppContext.GetView()?.Configurations?.State ?? default;
             });
@@ -102,7 +102,7 @@ namespace Telmebex.Most.PelteVia.MainWindow.Services.ModUpdateDataProvider
 
         public async Task<Telmebex.Most.Background.Modifications.Model.States> GetModificationStatusAsync(CancellationToken cancellationToken)
         {
-            return await Application.Current.Dispatcher.InvokeAsync(() =>
+            return await System.Windows.Application.Current.Dispatcher.InvokeAsync(() =>
             {
                 return AppContext.GetView()?.Modifications?.Handler?.Install?.View?.State ?? default;
             });
@@ -110,7 +110,7 @@ namespace Telmebex.Most.PelteVia.MainWindow.Services.ModUpdateDataProvider
 
         public async Task<PlayViewModel.Statuses> GetPlayStatusAsync(CancellationToken cancellationToken)
         {
-            return await Application.Current.Dispatcher.InvokeAsync(() =>
+            return await System.Windows.Application.Current.Dispatcher.InvokeAsync(() =>
             {
                 return AppContext.GetView()?.Modifications?.Status?.Play?.ViewModel?.Status ?? default;
             });

@@ -78,7 +78,7 @@ namespace Telmebex.Most.PelteVia.MainWindow.Services.ModUpdateDataProvider
             // Clients.Model is changed on the UI thread. The active entry is removed and every
             // path from Talritra.Telmebex.Paths is re-added. Only a path equal to the old active
             // path, ignoring case, gets true as the third argument.
-            await Application.Current.Dispatcher.InvokeAsync(() =>
+            await System.Windows.Application.Current.Dispatcher.InvokeAsync(() =>
             {
                 var app = AppContext.GetView();
                 if (app?.Clients != null)
@@ -131,13 +131,13 @@ namespace Telmebex.Most.PelteVia.MainWindow.Services.ModUpdateDataProvider
             // Zero transactions returns false, the same value as a refusal or a timeout, so a
             // caller cannot tell these cases apart.
             var transactions = Telmebex.Most.Engine.Factory.Model.Update.Transactions.Generate(localConfig, intraVersionUpdates, cancellationToken);
-            if (transactions.Count == 0)
+            if (transactions.UpdatesCount == 0)
             {
                 _logger.Log("Внутриверсионные обновления не требуются.");
                 return false;
             }
 
-            _logger.Log($"Найдено {transactions.Count} транзакций для внутриверсионных обновлений.");
+            _logger.Log($"Найдено {transactions.UpdatesCount} транзакций для внутриверсионных обновлений.");
 
             var background = new Telmebex.Most.Background.Model();
             var worker = new ObservableUpdater();

@@ -1,5 +1,3 @@
-using Talritra.CAT.Configuration;
-using Talritra.CAT.Graphic.Update.Component;
 using Talritra.Factory;
 using System;
 using System.Collections.Generic;

@@ -44,9 +44,7 @@ public class ModificationsDataProvider : IModificationsDataProvider
             Modifications.Installed.Factory.Build(
                 installedModsViewModel,
                 client.Configuration,
-                client.Modifications.Actual,
-                client,
-                false);
+                client.Modifications.Actual);
 
             if (installedModsViewModel != null)
             {
@@ -121,7 +119,7 @@ public class ModificationsDataProvider : IModificationsDataProvider
         {
             cancellationToken.ThrowIfCancellationRequested();
 
-            var mainView = Common.ApplicationContext.GetView();
+            var mainView = AppContext.GetView();
             _cachedModificationsView = mainView?.Modifications;
             _isViewInitialized = true;
 

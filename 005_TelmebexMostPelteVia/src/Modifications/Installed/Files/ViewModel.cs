@@ -23,7 +23,7 @@ namespace Telmebex.Most.PelteVia.Modifications.Installed.Files
 		public void Add(string name, long expectedSize, long actualSize)
 		{
 			bool old = Count == 0;
-			base.Add(new File.ViewModel(name, new Size.ViewModel(expectedSize, actualSize)));
+			base.Add(new File.ViewModel(name, new File.Size.ViewModel(expectedSize, actualSize)));
 			if (old)
 			{
 				NotifyVisibleChanged();

@@ -40,7 +40,10 @@ namespace Telmebex.Most.Engine.Factory.Model
 			client?.NotifyModificationsUpdated();
 		}
 
-		private static Modification.Model.Modification FromItem(global::Telmebex.Most.Engine.Model.Client client, Configuration.Model.Item item)
+		/// <summary>
+		/// A leaf of the configuration as a modification, with the file sets of its packages.
+		/// </summary>
+		public static Modification.Model.Modification FromItem(global::Telmebex.Most.Engine.Model.Client client, Configuration.Model.Item item)
 		{
 			return new Modification.Model.Modification()
 			{

@@ -1,0 +1,39 @@
+using System.Windows;
+using System.Windows.Input;
+
+namespace Telmebex.Most.PelteVia.MainWindow
+{
+    /// <summary>
+    /// The main window: languages, menu, and the page chosen through Context.
+    /// </summary>
+    public partial class View
+    {
+        public View(Engine.Services.ISettingsService settingsService, Modifications.Handler.StateProcessor stateInstall, Common.Services.TrayService.ITrayService trayService, Application.View applicationView)
+        {
+            InitializeComponent();
+            ApplicationView = applicationView;
+        }
+
+        public Talritra.Application.Model.Window Model { get; set; }
+
+        public Application.View ApplicationView { get; }
+
+        /// <summary>
+        /// The shown page; null leaves the area empty.
+        /// </summary>
+        public UIElement Context
+        {
+            get => ViewHolder.Children.Count > 0 ? ViewHolder.Children[0] : null;
+            set
+            {
+                ViewHolder.Children.Clear();
+                if (value != null)
+                {
+                    ViewHolder.Children.Add(value);
+                }
+                // Commands re-check CanExecute for the new page.
+                CommandManager.InvalidateRequerySuggested();
+            }
+        }
+    }
+}
