@@ -3,8 +3,10 @@ using States = Telmebex.Most.Background.Configurations.Model.States;
 namespace Telmebex.Most.PelteVia.Configurations
 {
     /// <summary>
-    /// Loads the local configurations when given the view, and again when an update marks them
-    /// configUpdated; after that reload the state becomes done.
+    /// Loads the local configurations when given the view, then brings the cache up to the content
+    /// server, loads it again and has the application repair its clients and check for its own
+    /// update. An update that marks them configUpdated brings the cache up too, and the state then
+    /// becomes done; the warning that the application's check ends with reloads them.
     /// </summary>
     public class Handler
     {
@@ -20,7 +22,7 @@ namespace Telmebex.Most.PelteVia.Configurations
                 if (view != null)
                 {
                     view.StateChanged += OnStateChanged;
-                    Load(States.LoadingConfigurationsSuccessfully);
+                    Load(States.LoadingConfigurationsSuccessfully, () => Update(States.LoadingConfigurationsSuccessfully, Repair));
                 }
             }
         }
@@ -29,15 +31,32 @@ namespace Telmebex.Most.PelteVia.Configurations
         {
             if (state == States.configUpdated)
             {
-                Load(States.done);
+                Update(States.done);
             }
+            else if (state == States.Предупреждение)
+            {
+                Load(States.LoadingConfigurationsSuccessfully);
+            }
+        }
+
+        private static void Repair() =>
+            Context.View.Application.State = Background.Application.Model.States.Чтение_конфигурации;
+
+        /// <summary>
+        /// Fetches what the server has and the cache lacks; the cache is loaded again either way.
+        /// </summary>
+        private void Update(States loaded, System.Action next = null)
+        {
+            var updater = new Background.Configurations.ObservableUpdater();
+            updater.Completed += (sender, e) => Load(loaded, next);
+            updater.Run(view.Model, new Background.Configurations.Model(), new Background.Model());
         }
 
         /// <summary>
         /// The loader sets LoadingConfigurationsSuccessfully on success; then the state becomes
         /// the given one.
         /// </summary>
-        private void Load(States loaded)
+        private void Load(States loaded, System.Action next = null)
         {
             var target = view;
             var loader = new Background.Configurations.ObservableLoader();
@@ -52,6 +71,7 @@ namespace Telmebex.Most.PelteVia.Configurations
                         target.State = loaded;
                     }
                 }
+                next?.Invoke();
             };
             loader.Run(target);
         }
