@@ -31,11 +31,27 @@ namespace Telmebex.Most.PelteVia.Configurations
         {
             if (state == States.configUpdated)
             {
-                Update(States.done);
+                Update(States.done, Reload);
             }
             else if (state == States.Предупреждение)
             {
                 Load(States.LoadingConfigurationsSuccessfully);
+            }
+        }
+
+        /// <summary>
+        /// The clients take the updated configurations; an update of the core waits for that.
+        /// </summary>
+        private static void Reload()
+        {
+            foreach (var client in Context.View.Clients.Model)
+            {
+                client.Configuration = Configuration.Factory.Configuration.Generate(client.Version);
+                client.Modifications = Engine.Factory.Model.Modifications.Generate(client);
+            }
+            if (Context.View.Application.State == Background.Application.Model.States.appStartDone)
+            {
+                Context.View.Application.State = Background.Application.Model.States.coreUpdated;
             }
         }
 

@@ -12,6 +12,7 @@ namespace Telmebex.Most.PelteVia.Modifications
     {
         private readonly Installed.ViewModel installed = new();
         private Engine.Model.Client shown;
+        private Engine.Model.Modifications shownModifications;
 
         public View(Telmebex.Model.Raw.MediaPlayer model)
         {
@@ -70,19 +71,22 @@ namespace Telmebex.Most.PelteVia.Modifications
         }
 
         /// <summary>
-        /// Shows the active client when another one is shown: its groups, its installed list, and a
-        /// state made anew. The page then follows that client's selection and installed set.
+        /// Shows the active client when another one, or other modifications of it (read anew from
+        /// the cache), are shown: its groups, its installed list, and a state made anew. The page
+        /// then follows that client's selection and installed set.
         /// </summary>
         public void Refresh()
         {
-            if (shown != Client)
+            if (shown != Client || shownModifications != Client?.Modifications)
             {
                 shown?.ModificationsUpdated -= OnChanged;
-                shown?.Modifications?.ActualChanged -= OnChanged;
+                shownModifications?.ActualChanged -= OnChanged;
                 shown = Client;
+                shownModifications = shown?.Modifications;
                 shown?.ModificationsUpdated += OnChanged;
-                shown?.Modifications?.ActualChanged += OnChanged;
+                shownModifications?.ActualChanged += OnChanged;
                 DataContext = new PelteVia.Client.ViewModel(shown);
+                Installed.Factory.Build(installed, null);
                 Installed.Factory.Build(installed, shown);
                 Groups.Client = shown;
                 OnChanged(this, null);

@@ -114,11 +114,10 @@ namespace Telmebex.Most.PelteVia.Application.Handler
                 case States.Unavailable:
                     Unavailable();
                     break;
-                // An automatic update restarts the core: the configurations are read again (they
-                // become done), and the core counts as updated.
+                // An automatic update restarts the core: the configurations are brought up to the
+                // server and read again (they become done, and the core then counts as updated).
                 case States.appStartDone:
                     Context.View.Configurations.State = Background.Configurations.Model.States.configUpdated;
-                    State = States.coreUpdated;
                     break;
                 // Every error state sets DownloadProgress.IsProlonged. Download and application
                 // errors are always reported.

@@ -133,16 +133,19 @@ namespace  Telmebex.Most.PelteVia.Modifications.Handler
 					break;
 
 					case Background.Modifications.Model.States.Interrupted:
+						Context.View.MainWindow.Menu.ViewModel.State = Menu.ViewModel.States.Normal;
 					break;
 
 					// Access errors and damaged installs are sent as error reports. A damaged
 					// report also carries the installed names and the corrupted modification.
 					case Background.Modifications.Model.States.FileAccessError:
+					Context.View.MainWindow.Menu.ViewModel.State = Menu.ViewModel.States.Normal;
 					var modificationAccessErrorMessage = Talritra.CAT.Factory.Error.Most.Generate("App.Access", Client);
 					Talritra.CAT.Commands.SendError.Execute(modificationAccessErrorMessage);
 					break;
 
 					case Background.Modifications.Model.States.Damaged:
+					Context.View.MainWindow.Menu.ViewModel.State = Menu.ViewModel.States.Normal;
 					var installedModificationNamesDamaged = Installed.Factory.Names.Generate(Client);
 					var corruptedMod = Model.CorruptedModification;
 					var modificationDamagedMessage = Talritra.CAT.Factory.Error.Most.Generate("Mods.Install", Client, installedModificationNamesDamaged, corruptedMod);

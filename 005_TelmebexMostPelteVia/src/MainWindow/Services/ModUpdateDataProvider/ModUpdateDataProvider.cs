@@ -41,6 +41,11 @@ public class ModUpdateDataProvider : IModUpdateDataProvider
 
     public async Task CheckForUpdatesAsync(CancellationToken cancellationToken)
     {
+        // An install under way is not interrupted by an update.
+        if (await OnView(() => AppContext.GetView()?.Modifications?.IsFrozen == true))
+        {
+            return;
+        }
         var local = _versionChecker.GetMaxValidVersion(_versionChecker.FindAllLocalVersions());
         var remote = _versionChecker.GetMaxValidVersion(await _versionChecker.FindAllRemoteVersionsAsync(cancellationToken));
         _logger.Log($"[ModUpdate][Versions]{local} {remote}");
@@ -79,7 +84,7 @@ public class ModUpdateDataProvider : IModUpdateDataProvider
                 ? await _updateProcessManager.PerformInterVersionUpdateAsync(cancellationToken)
                 : await _updateProcessManager.PerformIntraVersionUpdateAsync(configurations, transactions, cancellationToken);
             _logger.Log($"[ModUpdate][Updated]{isNewVersion} {updated}");
-            if (updated)
+            if (updated && await OnView(() => AppContext.GetView()?.Modifications?.Model != null))
             {
                 await _statusManager.SetModificationStatusAsync(ModificationStates.Installing, cancellationToken);
                 await _updateProcessManager.PerformPostUpdateInstallationAsync(cancellationToken);
