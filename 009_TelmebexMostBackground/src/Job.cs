@@ -40,7 +40,8 @@ namespace Telmebex.Most.Background
 		public static void Download(WebClient client, string url, string path)
 		{
 			Talritra.Storage.File.CreateDirectory(path);
-			client.DownloadFile(url, path + ".part");
+			// The asynchronous form, so that the client reports its progress.
+			client.DownloadFileTaskAsync(new System.Uri(url), path + ".part").GetAwaiter().GetResult();
 			Talritra.Storage.File.Rename(path + ".part", path);
 		}
 	}

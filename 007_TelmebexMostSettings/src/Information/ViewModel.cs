@@ -312,6 +312,7 @@ namespace Telmebex.Most.Settings.Information
                 // Runs on success and on failure, so the Generate command is always re-enabled.
                 IsReportGenerating = false;
                 IsWaitingForProgress = false;
+                CommandManager.InvalidateRequerySuggested();
             }
         }
 
