@@ -92,6 +92,28 @@ namespace Tests.Background
         }
 
         [Fact]
+        public void RepairGivesClientsTheConfigurationsOfTheCache()
+        {
+            using var cache = new TempCache("1.29.1.0");
+            string configuration = cache.Combine("1.29.1.0", "configuration.xml");
+            File.Move(configuration, configuration + ".away");
+            using var game = new GameFolder();
+            var clients = new Clients();
+            var client = Factory.Client.Add(clients, game.Path, true);
+            Assert.Null(client.Modifications);
+            File.Move(configuration + ".away", configuration);
+            var model = new Application.Model();
+
+            Assert.Equal(Application.Model.States.CheckingRoot, Wait<Application.Model.States>(done =>
+            {
+                model.StateChanged += (s, state) => done(state);
+                Application.Storage.Repair(model, clients);
+            }));
+            Assert.Equal("1.29.1.0", client.Configuration.Version);
+            Assert.Equal(new[] { "crosshair.green" }, client.Modifications.Selected.Names);
+        }
+
+        [Fact]
         public void ProgramUpdateIsCheckedAndItsInstallerDownloaded()
         {
             var model = new Application.Model();
