@@ -20,6 +20,7 @@ namespace Telmebex.Most.Background.Modifications
 		public static void Install(Engine.Model.Client client, HashSet<string> names, Model.Status model, Background.Model progress)
 		{
 			model.CorruptedModification = null;
+			progress.Progress = 0;
 			model.State = Model.States.Downloading;
 			List<Modification.Model.Modification> selected = client.Modifications.Selected.Where(modification => modification.Enabled).ToList();
 			Job.Run(job =>

@@ -18,16 +18,33 @@ namespace Telmebex.Most.PelteVia.Client.Play
                 Talritra.Logger.Log($"[Play][Run]{runner.FullPath}");
                 try
                 {
-                    var process = Process.Start(new ProcessStartInfo(runner.FullPath) { WorkingDirectory = runner.Path });
                     View.ViewModel.Status = ViewModel.Statuses.Running;
-                    process.EnableRaisingEvents = true;
-                    process.Exited += (sender, e) => View.Dispatcher.Invoke(() => View.ViewModel.Status = ViewModel.Statuses.Ready);
+                    Watch(Process.Start(new ProcessStartInfo(runner.FullPath) { WorkingDirectory = runner.Path }));
                 }
                 catch (Exception e)
                 {
                     Talritra.Logger.Log($"[Play][Run]{runner.FullPath}", e);
                 }
             }
+        }
+
+        /// <summary>
+        /// The launcher starts the game and ends: the status is Ready once neither runs.
+        /// </summary>
+        private void Watch(Process process)
+        {
+            process.Exited += (sender, e) =>
+            {
+                if (Talritra.Process.IsRunning(Context.View.Clients.Active?.Executables, out var game) && game.Id != process.Id)
+                {
+                    Watch(game);
+                }
+                else
+                {
+                    View.Dispatcher.Invoke(() => View.ViewModel.Status = ViewModel.Statuses.Ready);
+                }
+            };
+            process.EnableRaisingEvents = true;
         }
     }
 }

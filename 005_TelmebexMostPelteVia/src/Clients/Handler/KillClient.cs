@@ -29,8 +29,18 @@ namespace Telmebex.Most.PelteVia.Clients.Handler
             if (Talritra.Process.IsRunning(client.Executables, out var process))
             {
                 Talritra.Logger.Log($"[Clients][Kill]{process.ProcessName}");
-                process.Kill();
-                process.WaitForExit();
+                try
+                {
+                    process.Kill();
+                    process.WaitForExit();
+                }
+                catch (Exception ex)
+                {
+                    // Another user's game cannot be closed from here; the install waits.
+                    Talritra.Logger.Log($"[Clients][Kill]{process.ProcessName}", ex);
+                    Hide();
+                    return;
+                }
             }
             Hide();
             closed(this, EventArgs.Empty);

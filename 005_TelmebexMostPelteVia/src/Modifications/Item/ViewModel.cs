@@ -65,7 +65,10 @@ namespace Telmebex.Most.PelteVia.Modifications.Item
 
         private _Modification_Model.Modifications Selected => client.Modifications.Selected;
 
-        private bool IsSelected => Selected.Any(modification => modification.Name == Name);
+        /// <summary>
+        /// A leaf in the selection, or a folder with a selected item below.
+        /// </summary>
+        private bool IsSelected => IsLeaf ? Selected.Any(modification => modification.Name == Name) : this.Any(child => child.IsSelected);
 
         /// <summary>
         /// This item or the first one below with that name; null when there is none.
@@ -91,6 +94,10 @@ namespace Telmebex.Most.PelteVia.Modifications.Item
         public void ResetStatus()
         {
             Selected.RemoveAll(modification => modification.Name == Name);
+            foreach (var child in this)
+            {
+                child.ResetStatus();
+            }
         }
 
         /// <summary>
@@ -134,7 +141,7 @@ namespace Telmebex.Most.PelteVia.Modifications.Item
                 child.Update();
             }
             Status = IsLeaf ? (IsSelected ? ItemStatus.Checked : ItemStatus.Unchecked)
-                : this.All(child => child.IsChecked) ? ItemStatus.Checked
+                : this.All(child => child.IsChecked || !child.IsEnabled || (child.Form == FormKind.Radio && this.Any(sibling => sibling.Form == FormKind.Radio && sibling.IsChecked))) ? ItemStatus.Checked
                 : this.Any(child => child.Status != ItemStatus.Unchecked) ? ItemStatus.PartiallyChecked
                 : ItemStatus.Unchecked;
             OnPropertyChanged(new PropertyChangedEventArgs(nameof(Title)));
@@ -148,6 +155,13 @@ namespace Telmebex.Most.PelteVia.Modifications.Item
         {
             if (!IsLeaf)
             {
+                if (Form == FormKind.Radio && parent != null)
+                {
+                    foreach (var sibling in parent.Where(item => item.Form == FormKind.Radio && item != this))
+                    {
+                        sibling.ResetStatus();
+                    }
+                }
                 foreach (var child in this)
                 {
                     if (child.Form != FormKind.Radio || !this.Any(sibling => sibling.Form == FormKind.Radio && sibling.IsSelected))
