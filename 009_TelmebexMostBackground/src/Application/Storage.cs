@@ -60,7 +60,7 @@ namespace Telmebex.Most.Background.Application
 				try
 				{
 					string version = Load(out _);
-					state = Talritra.Version.Compare(Talritra.Version.Normalize(version), Talritra.Version.Normalize(Talritra.Most.Version)) > 0
+					state = Talritra.Version.Compare(version, Talritra.Most.Version) > 0
 						? Model.States.Получение_наборов_отличий
 						: Model.States.UpdatingDone;
 					Talritra.Logger.Log($"[Application][Check]{Talritra.Most.Version} -> {version}: {state}");

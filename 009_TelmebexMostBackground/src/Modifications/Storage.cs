@@ -34,7 +34,7 @@ namespace Telmebex.Most.Background.Modifications
 						throw new InvalidOperationException($"No configuration of {client.Version}");
 					}
 					List<(string Name, Raw.Transaction Transaction)> packages = selected
-						.SelectMany(modification => modification.Package.Select(package => (modification.Name, client.Transactions?.FirstOrDefault(transaction => transaction.Index == package.Transaction))))
+						.SelectMany(modification => modification.Package.Select(package => (modification.Name, client.Transactions?.FromIndex(package.Transaction))))
 						.ToList();
 					string cache = Configuration.Storage.Raw.Storage.Cache.Combine(client.Version);
 					int total = Math.Max(1, packages.Sum(package => package.Transaction?.Files.Count ?? 0)), count = 0;

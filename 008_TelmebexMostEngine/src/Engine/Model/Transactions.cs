@@ -19,11 +19,19 @@ namespace Telmebex.Most.Engine.Model
 		}
 
 		/// <summary>
+		/// The transaction with that index; null when there is none.
+		/// </summary>
+		public Raw.Transaction FromIndex(int index)
+		{
+			return this.FirstOrDefault(transaction => transaction.Index == index);
+		}
+
+		/// <summary>
 		/// The file set of the transaction with that index; null when there is none.
 		/// </summary>
 		public string PathFromIndex(int index)
 		{
-			return this.FirstOrDefault(transaction => transaction.Index == index)?.Path;
+			return FromIndex(index)?.Path;
 		}
 
 		/// <summary>

@@ -86,7 +86,7 @@ namespace Telmebex.Most.Engine.Factory.Model
 				IEnumerable<Raw.Transaction> transactions = result
 					.Where(modification => modification.Enabled)
 					.SelectMany(modification => modification.Package)
-					.Select(package => client.Transactions?.FirstOrDefault(transaction => transaction.Index == package.Transaction))
+					.Select(package => client.Transactions?.FromIndex(package.Transaction))
 					.Where(transaction => transaction != null && client.Transactions.DestinationOf(transaction.Path) == Modification.Model.TransactionDestination.ResMods);
 				foreach (Raw.File file in transactions.SelectMany(transaction => transaction.Files))
 				{
