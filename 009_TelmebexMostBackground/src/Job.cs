@@ -41,7 +41,15 @@ namespace Telmebex.Most.Background
 		{
 			Talritra.Storage.File.CreateDirectory(path);
 			// The asynchronous form, so that the client reports its progress.
-			client.DownloadFileTaskAsync(new System.Uri(url), path + ".part").GetAwaiter().GetResult();
+			try
+			{
+				client.DownloadFileTaskAsync(new System.Uri(url), path + ".part").GetAwaiter().GetResult();
+			}
+			catch
+			{
+				Talritra.Storage.File.Remove(path + ".part");
+				throw;
+			}
 			Talritra.Storage.File.Rename(path + ".part", path);
 		}
 	}

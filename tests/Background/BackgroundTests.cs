@@ -68,7 +68,23 @@ namespace Tests.Background
             Assert.Equal(Installer.Model.States.Damaged, Install(client, new HashSet<string> { "1.29.1.0" }, status, new Progress()));
             Assert.Equal("crosshair.green", status.CorruptedModification);
             Assert.True(client.Modifications.Actual.IsEmpty);
+            Assert.Empty(Directory.GetFiles(cache.Combine("1.29.1.0", ""), "*.part", SearchOption.AllDirectories));
             Assert.Equal(Installer.Model.States.Interrupted, Install(client, new HashSet<string> { "1.30.0.0" }, new Installer.Model.Status(), new Progress()));
+        }
+
+        [Fact]
+        public void FileAccessErrorNamesTheFileBeingWritten()
+        {
+            using var cache = new TempCache("1.29.1.0");
+            using var game = new GameFolder();
+            var client = Factory.Client.Add(new Clients(), game.Path, true);
+            client.Modifications.Selected.Add(new Modification { Name = "sounds.voice", Enabled = true, Package = { new Package { Transaction = 2, Path = "sounds" } } });
+            Directory.Delete(game.Combine("mods/1.29.1.0"), true);
+            game.Write("mods/1.29.1.0", "a file where the folder should be");
+            var status = new Installer.Model.Status();
+
+            Assert.Equal(Installer.Model.States.FileAccessError, Install(client, new HashSet<string> { "1.29.1.0" }, status, new Progress()));
+            Assert.Equal("voice.txt", status.CorruptedModification);
         }
 
         [Fact]

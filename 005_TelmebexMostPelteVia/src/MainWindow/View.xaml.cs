@@ -12,6 +12,22 @@ namespace Telmebex.Most.PelteVia.MainWindow
         {
             InitializeComponent();
             ApplicationView = applicationView;
+            CommandBindings.Add(new CommandBinding(Infrastructure.ReportCommands.CreateReport, OnCreateReport));
+        }
+
+        /// <summary>
+        /// Ctrl+Shift+R opens the Information page, as the navigation does, and starts its report
+        /// as the page's own button does.
+        /// </summary>
+        private void OnCreateReport(object sender, ExecutedRoutedEventArgs e)
+        {
+            PelteVia.Commands.SelectSettingsItem.Execute(null);
+            Most.Settings.Commands.SelectInformationItem.Execute(null);
+            var report = ((Most.Settings.Information.ViewModel)Most.Settings.Information.Context.View.ViewModel).GenerateReportCommand;
+            if (report.CanExecute(null))
+            {
+                report.Execute(null);
+            }
         }
 
         public Talritra.Application.Model.Window Model { get; set; }

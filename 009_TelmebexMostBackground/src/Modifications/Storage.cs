@@ -13,8 +13,9 @@ namespace Telmebex.Most.Background.Modifications
 		/// Installs the client's selection in the background: takes each enabled package's file set
 		/// from the cache (downloading a missing or wrong-sized file), writes the sets into the
 		/// emptied res_mods and mods version folders, and records the installed set. The state goes
-		/// Downloading, then Downloaded; Damaged when a package cannot be had whole, FileAccessError
-		/// when the game's folders refuse a write (both name the modification), Interrupted when the
+		/// Downloading, then Downloaded; Damaged when a package cannot be had whole (names the
+		/// modification), FileAccessError when the game's folders refuse a write (names the folder or
+		/// file that is locked, as a window open there shows it), Interrupted when the
 		/// server cannot be reached or the configurations lack the client's version (names).
 		/// </summary>
 		public static void Install(Engine.Model.Client client, HashSet<string> names, Model.Status model, Background.Model progress)
@@ -60,18 +61,20 @@ namespace Telmebex.Most.Background.Modifications
 					corrupted = null;
 					Talritra.Storage.Folder.Clear(client.Extensions.FullPathResMods);
 					Talritra.Storage.Folder.Clear(client.Extensions.FullPathMods);
-					foreach ((string name, Raw.Transaction transaction) in packages)
+					foreach ((_, Raw.Transaction transaction) in packages)
 					{
-						corrupted = name;
 						string target = client.Transactions.DestinationOf(transaction.Path) == Modification.Model.TransactionDestination.Mods
 							? client.Extensions.FullPathMods
 							: client.Extensions.FullPathResMods;
 						foreach (Raw.File file in transaction.Files)
 						{
-							string path = Talritra.Storage.File.CreateDirectory(Talritra.Factory.Path.Combine(target, file.Path));
+							string path = Talritra.Factory.Path.Combine(target, file.Path);
+							corrupted = Path.GetFileName(path);
+							Talritra.Storage.File.CreateDirectory(path);
 							File.Copy(Talritra.Factory.Path.Combine(cache, transaction.Path, file.Path), path, true);
 						}
 					}
+					corrupted = Path.GetFileName(Engine.Storage.Modifications.Path(client));
 					Configuration.Storage.Raw.Storage.Save(Engine.Storage.Modifications.Path(client),
 						new Engine.Storage.Modifications.Raw() { Timestamp = DateTime.Now, Names = selected.Select(modification => modification.Name).ToList() });
 					corrupted = null;
@@ -79,6 +82,7 @@ namespace Telmebex.Most.Background.Modifications
 				}
 				catch (Exception e)
 				{
+					corrupted = e is Talritra.Storage.AccessDenied denied ? Path.GetFileName(denied.Path) : corrupted;
 					state = e is WebException web && (web.Response as HttpWebResponse)?.StatusCode != HttpStatusCode.NotFound ? Model.States.Interrupted
 						: e is WebException || e is InvalidDataException ? Model.States.Damaged
 						: e is IOException || e is UnauthorizedAccessException || e is Talritra.Storage.AccessDenied ? Model.States.FileAccessError

@@ -125,6 +125,7 @@ namespace Telmebex.Most.PelteVia.Application.Handler
                     {
                         Talritra.CAT.Commands.SendError.Execute("App.Download");
                         DownloadProgress.IsProlonged = true;
+                        Failed(DownloadUpgrade);
                         break;
                     }
                 case States.ApplicationError:
@@ -159,12 +160,19 @@ namespace Telmebex.Most.PelteVia.Application.Handler
         {
             Context.View.MainWindow.Menu.ViewModel.State = Menu.ViewModel.States.Empty;
             DownloadProgress.IsProlonged = true;
+            Failed(Upgrade);
         }
+
+        /// <summary>
+        /// The main window shows the failure with a button that sends the command again.
+        /// </summary>
+        private static void Failed(ICommand command) =>
+            Context.View.MainWindow.Context = new Connection.Failed.View { Command = command };
 
         private void Repair()
         {
-            // Repair and Check show this view in the main window before the storage work starts.
-            // Download does not switch the window.
+            // Repair, Check and Download show this view in the main window before the storage work
+            // starts.
             Context.View.MainWindow.Context = View;
             Background.Application.Storage.Repair(Model, Context.View.Clients.Model);
         }
@@ -175,8 +183,11 @@ namespace Telmebex.Most.PelteVia.Application.Handler
             Background.Application.Storage.Check(Model);
         }
 
-        private void Download() =>
+        private void Download()
+        {
+            Context.View.MainWindow.Context = View;
             Background.Application.Storage.Download(Model, DownloadProgress);
+        }
 
         private void Setup()
         {
@@ -195,7 +206,22 @@ namespace Telmebex.Most.PelteVia.Application.Handler
             }
         }
 
-        private void Done() =>
-            Context.View.Configurations.State = Background.Configurations.Model.States.Предупреждение;
+        /// <summary>
+        /// After Unavailable (the menu is empty) the menu comes back and the start runs again: the
+        /// cache is brought up to the server and the clients read it anew.
+        /// </summary>
+        private void Done()
+        {
+            var menu = Context.View.MainWindow.Menu.ViewModel;
+            if (menu.State == Menu.ViewModel.States.Empty)
+            {
+                menu.State = Menu.ViewModel.States.Normal;
+                Context.View.Configurations.Handler.View = Context.View.Configurations;
+            }
+            else
+            {
+                Context.View.Configurations.State = Background.Configurations.Model.States.Предупреждение;
+            }
+        }
     }
 }

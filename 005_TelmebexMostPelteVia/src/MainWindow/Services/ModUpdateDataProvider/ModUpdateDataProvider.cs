@@ -88,7 +88,11 @@ public class ModUpdateDataProvider : IModUpdateDataProvider
             {
                 await _statusManager.SetModificationStatusAsync(ModificationStates.Installing, cancellationToken);
                 await _updateProcessManager.PerformPostUpdateInstallationAsync(cancellationToken);
-                await Notify("Talritra.Tray.Notification.UpdatesAreInstalled", ToolTipIcon.Info);
+                // Only an install that succeeded ends changed.
+                if (await _statusManager.GetModificationStatusAsync(cancellationToken) == ModificationStates.changed)
+                {
+                    await Notify("Talritra.Tray.Notification.UpdatesAreInstalled", ToolTipIcon.Info);
+                }
             }
         }
         finally
