@@ -1,12 +1,14 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
+using Telmebex.Most.Common.Services.NavigationService;
 
 namespace Telmebex.Most.Common.Services.TrayService;
 
 /// <summary>
 /// The program's icon in the notification area. It is created on the thread that first resolves
-/// the service (the UI thread) and leaves the area when the service is disposed.
+/// the service (the UI thread) and leaves the area when the service is disposed. Its menu opens a
+/// section of the main window and brings the window forward.
 /// </summary>
 public class TrayService : ITrayService, IDisposable
 {
@@ -16,14 +18,29 @@ public class TrayService : ITrayService, IDisposable
     // latest after its timeout.
     private DateTime _noticeShownUntil;
 
-    public TrayService()
+    public TrayService(INavigationService navigationService)
     {
         _notifyIcon = new NotifyIcon
         {
             Icon = SystemIcons.Application,
             Text = Talritra.Resources.Message("Talritra.Tray.Text"),
+            ContextMenuStrip = new ContextMenuStrip(),
             Visible = true
         };
+        foreach (var (section, key) in new[] { ("Modifications", "Menu.Item.Modifications"), ("Settings", "Menu.Item.Settings"), ("Information", "Settings.Menu.Item.Information") })
+        {
+            _notifyIcon.ContextMenuStrip.Items.Add(Talritra.Resources.Message(key), null, async (sender, e) =>
+            {
+                var window = System.Windows.Application.Current.MainWindow;
+                window.Show();
+                if (window.WindowState == System.Windows.WindowState.Minimized)
+                {
+                    window.WindowState = System.Windows.WindowState.Normal;
+                }
+                window.Activate();
+                await navigationService.NavigateToAsync(section);
+            });
+        }
         _notifyIcon.BalloonTipClosed += (sender, e) => _noticeShownUntil = DateTime.MinValue;
         _notifyIcon.BalloonTipClicked += (sender, e) => _noticeShownUntil = DateTime.MinValue;
     }
