@@ -50,9 +50,16 @@ namespace Talritra
 				}
 			}
 
+			/// <summary>
+			/// The data folder that the installer registered, else &lt;local application data&gt;/Talritra/Most.
+			/// </summary>
 			public static string Path
 			{
-				get { return Read(() => LocalMachine.Software.Talritra.Most.Data.Path.Value); }
+				get
+				{
+					return Read(() => LocalMachine.Software.Talritra.Most.Data.Path.Value) ?? Factory.Path.Combine(
+						System.Environment.GetFolderPath(System.Environment.SpecialFolder.LocalApplicationData), Company.Name, "Most");
+				}
 			}
 		}
 	}

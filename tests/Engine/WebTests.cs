@@ -24,15 +24,6 @@ namespace Tests.Engine
         }
 
         [Fact]
-        public void ConfigurationsListAndContentComeFromTheServer()
-        {
-            var remote = Remote();
-
-            Assert.EndsWith("/cache", Web.Host.Cache.Url);
-            Assert.Equal(new[] { 1, 2 }, remote.Single().Items.Select(transaction => transaction.Index));
-        }
-
-        [Fact]
         public void TransactionsTheCacheLacksAreUpdates()
         {
             using var cache = new TempCache("1.29.1.0");

@@ -39,6 +39,14 @@ namespace Tests.Talritra
         }
 
         [Fact]
+        public void UnregisteredProgramKeepsItsDataInTheLocalDataFolder()
+        {
+            string local = System.Environment.GetFolderPath(System.Environment.SpecialFolder.LocalApplicationData);
+
+            Assert.Equal(Path.Combine(local, "Talritra", "Most"), global::Talritra.Most.Data.Path);
+        }
+
+        [Fact]
         public void MessagesFollowTheUiCulture()
         {
             var culture = CultureInfo.CurrentUICulture;

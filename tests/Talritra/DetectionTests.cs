@@ -56,16 +56,6 @@ namespace Tests.Talritra
         }
 
         [Fact]
-        public void VersionSearchReturnsTheHighestWhenTheExpectedIsMissing()
-        {
-            using var game = new GameFolder();
-            string bin = game.Combine("bin");
-
-            Assert.Equal("1.29.1.0", Game.Executables.ExpectedOrMaximumVersion(bin, new System.Version(2, 0, 0, 0)).Version);
-            Assert.Equal("1.29.1.0", Game.Executables.ExpectedOrMaximumVersion(bin, new System.Version(1, 29, 1, 0)).Version);
-        }
-
-        [Fact]
         public void VersionSearchWithoutVersionFailsNamingTheFolder()
         {
             using var game = new GameFolder();

@@ -46,8 +46,7 @@ namespace Telmebex.Most.PelteVia.Configurations
         {
             foreach (var client in Context.View.Clients.Model)
             {
-                client.Configuration = Configuration.Factory.Configuration.Generate(client.Version);
-                client.Modifications = Engine.Factory.Model.Modifications.Generate(client);
+                Background.Application.Storage.Reload(client, Configuration.Factory.Configuration.Generate(client.Version));
             }
             if (Context.View.Application.State == Background.Application.Model.States.appStartDone)
             {

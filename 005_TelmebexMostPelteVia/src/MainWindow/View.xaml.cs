@@ -11,7 +11,6 @@ namespace Telmebex.Most.PelteVia.MainWindow
         public View(Engine.Services.ISettingsService settingsService, Modifications.Handler.StateProcessor stateInstall, Common.Services.TrayService.ITrayService trayService, Application.View applicationView)
         {
             InitializeComponent();
-            ApplicationView = applicationView;
             CommandBindings.Add(new CommandBinding(Infrastructure.ReportCommands.CreateReport, OnCreateReport));
         }
 
@@ -31,8 +30,6 @@ namespace Telmebex.Most.PelteVia.MainWindow
         }
 
         public Talritra.Application.Model.Window Model { get; set; }
-
-        public Application.View ApplicationView { get; }
 
         /// <summary>
         /// The shown page; null leaves the area empty.

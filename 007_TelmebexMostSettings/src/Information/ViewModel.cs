@@ -334,7 +334,7 @@ namespace Telmebex.Most.Settings.Information
         {
             try
             {
-                string reportsDir = GetReportsDirectory();
+                string reportsDir = ReportService.ReportsDirectory;
 
                 Talritra.Logger.Log($"Попытка открытия папки отчетов: '{reportsDir}'");
 
@@ -372,30 +372,6 @@ namespace Telmebex.Most.Settings.Information
             }
         }
 
-        /// <summary>
-        /// Uses the first configured path plus "MostReports". If the paths are null, empty or the
-        /// lookup throws, it falls back to LocalApplicationData\Most\MostReports.
-        /// </summary>
-        private string GetReportsDirectory()
-        {
-            try
-            {
-                var paths = Talritra.Storage.ProgramData.TalritraGroup.GameCenter.apps.mt.Paths;
-                if (paths != null && paths.Length > 0)
-                {
-                    return System.IO.Path.Combine(paths[0], "MostReports");
-                }
-            }
-            catch (Exception ex)
-            {
-                Talritra.Logger.Log($"Ошибка получения пути из Talritra: {ex.Message}");
-            }
-
-            return System.IO.Path.Combine(
-                Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData),
-                "Most",
-                "MostReports");
-        }
         #endregion
     }
 }

@@ -1,15 +1,9 @@
+// Stand-in for the program's own error-report service, whose server is not part of this program.
+// The start sets its handler; nothing sends through it.
 namespace Telmebex.Most.CAT
 {
-	/// <summary>
-	/// Stand-in for the program's own error-report service: its server is not part of this
-	/// program, so each report is written to the journal, as Talritra.CAT does.
-	/// </summary>
 	public class Handler
 	{
-		public void Send(object report)
-		{
-			Talritra.Logger.Log($"[Most.CAT][SendError]{report}");
-		}
 	}
 
 	public static class Context

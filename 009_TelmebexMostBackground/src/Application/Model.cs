@@ -20,7 +20,6 @@ namespace Telmebex.Most.Background.Application
 			AuthenticationError,
 			UpdatingError,
 			ValidationError,
-			Updating,
 			appStartDone,
 			coreUpdated
 		}

@@ -33,8 +33,7 @@ namespace Telmebex.Most.Background.Application
 					{
 						for (int i = 0; i < items.Count; i++)
 						{
-							items[i].Configuration = configurations[i];
-							items[i].Modifications = Engine.Factory.Model.Modifications.Generate(items[i]);
+							Reload(items[i], configurations[i]);
 						}
 						model.State = Model.States.CheckingRoot;
 					});
@@ -45,6 +44,15 @@ namespace Telmebex.Most.Background.Application
 					job.Post(() => model.State = Model.States.ValidationError);
 				}
 			});
+		}
+
+		/// <summary>
+		/// The client takes the configuration and the modifications that follow from it.
+		/// </summary>
+		public static void Reload(Engine.Model.Client client, Configuration.Model.Configuration configuration)
+		{
+			client.Configuration = configuration;
+			client.Modifications = Engine.Factory.Model.Modifications.Generate(client);
 		}
 
 		/// <summary>

@@ -14,15 +14,13 @@ namespace Telmebex.Most.Configuration.Storage.Raw
 		private static string path;
 
 		/// <summary>
-		/// The data folder that the installer registered, else &lt;local application data&gt;/Talritra/Most.
+		/// The program's data folder (Talritra.Most.Data.Path) unless set.
 		/// </summary>
 		public static string Path
 		{
 			get
 			{
-				return path ??= Talritra.Most.Data.Path ?? Talritra.Factory.Path.Combine(
-					System.Environment.GetFolderPath(System.Environment.SpecialFolder.LocalApplicationData),
-					Talritra.Company.Name, "Most");
+				return path ??= Talritra.Most.Data.Path;
 			}
 			set
 			{

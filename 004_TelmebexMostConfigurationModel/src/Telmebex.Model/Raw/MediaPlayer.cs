@@ -1,8 +1,7 @@
 namespace Telmebex.Model.Raw
 {
 	/// <summary>
-	/// The saved state of the media player on the modifications page. Nothing reads a member of it
-	/// yet; the player's own settings join it with the player.
+	/// The saved state of the media player on the modifications page.
 	/// </summary>
 	public class MediaPlayer
 	{

@@ -23,7 +23,6 @@ namespace Telmebex.Most.PelteVia.Modifications.Item
         private readonly ViewModel parent;
         private readonly Engine.Model.Client client;
         private ItemStatus status;
-        private bool isSuspended;
 
         public ViewModel(Configuration.Model.Item model, ViewModel parent, Engine.Model.Client client, _Modification_Model.Modification modification)
         {
@@ -71,14 +70,6 @@ namespace Telmebex.Most.PelteVia.Modifications.Item
         private bool IsSelected => IsLeaf ? Selected.Any(modification => modification.Name == Name) : this.Any(child => child.IsSelected);
 
         /// <summary>
-        /// This item or the first one below with that name; null when there is none.
-        /// </summary>
-        public ViewModel Find(string name)
-        {
-            return Name == name ? this : this.Select(child => child.Find(name)).FirstOrDefault(found => found != null);
-        }
-
-        /// <summary>
         /// Checks the item, then tells the selection's listeners.
         /// </summary>
         public void SetStatus()
@@ -98,36 +89,6 @@ namespace Telmebex.Most.PelteVia.Modifications.Item
             {
                 child.ResetStatus();
             }
-        }
-
-        /// <summary>
-        /// Unchecks a checked leaf, checks any other, after its Status; then tells the listeners.
-        /// </summary>
-        public void SwitchStatus()
-        {
-            if (IsChecked)
-            {
-                ResetStatus();
-            }
-            else
-            {
-                Select();
-            }
-            Notify();
-        }
-
-        /// <summary>
-        /// Holds the listeners' notice back until Resume.
-        /// </summary>
-        public void Suspend()
-        {
-            isSuspended = true;
-        }
-
-        public void Resume()
-        {
-            isSuspended = false;
-            Notify();
         }
 
         /// <summary>
@@ -188,11 +149,8 @@ namespace Telmebex.Most.PelteVia.Modifications.Item
         /// </summary>
         private void Notify()
         {
-            if (!isSuspended)
-            {
-                Selected.NotifyContainerChanged();
-                client.NotifyModificationsUpdated();
-            }
+            Selected.NotifyContainerChanged();
+            client.NotifyModificationsUpdated();
         }
     }
 }

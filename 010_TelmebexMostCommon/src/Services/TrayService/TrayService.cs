@@ -14,9 +14,6 @@ public class TrayService : ITrayService, IDisposable
 {
     private const int NoticeTimeout = 5000;
     private readonly NotifyIcon _notifyIcon;
-    // Windows does not report every way a notice leaves the screen, so it counts as gone at the
-    // latest after its timeout.
-    private DateTime _noticeShownUntil;
 
     public TrayService(INavigationService navigationService)
     {
@@ -41,19 +38,10 @@ public class TrayService : ITrayService, IDisposable
                 await navigationService.NavigateToAsync(section);
             });
         }
-        _notifyIcon.BalloonTipClosed += (sender, e) => _noticeShownUntil = DateTime.MinValue;
-        _notifyIcon.BalloonTipClicked += (sender, e) => _noticeShownUntil = DateTime.MinValue;
     }
 
-    public void ShowNotification(string title, string message, ToolTipIcon icon, bool rewrite)
+    public void ShowNotification(string title, string message, ToolTipIcon icon)
     {
-        if (!rewrite && DateTime.Now < _noticeShownUntil)
-        {
-            Talritra.Logger.Log($"[Tray][Skip]{title}: {message}");
-            return;
-        }
-
-        _noticeShownUntil = DateTime.Now.AddMilliseconds(NoticeTimeout);
         _notifyIcon.ShowBalloonTip(NoticeTimeout, title, message, icon);
     }
 
@@ -62,7 +50,7 @@ public class TrayService : ITrayService, IDisposable
         var (key, icon) = cancelled ? ("Most.Report.Cancelled", ToolTipIcon.Warning)
             : isSuccess ? ("Most.Report.Generated", ToolTipIcon.Info)
             : ("Most.Report.Failed", ToolTipIcon.Error);
-        ShowNotification(Talritra.Resources.Message("Talritra.Tray.Text"), Talritra.Resources.Message(key), icon, true);
+        ShowNotification(Talritra.Resources.Message("Talritra.Tray.Text"), Talritra.Resources.Message(key), icon);
     }
 
     public void Dispose()

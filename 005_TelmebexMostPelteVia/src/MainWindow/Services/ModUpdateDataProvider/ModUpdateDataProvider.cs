@@ -117,7 +117,7 @@ public class ModUpdateDataProvider : IModUpdateDataProvider
 
     private Task<bool> Notify(string key, ToolTipIcon icon) => OnView(() =>
     {
-        _trayService.ShowNotification(Talritra.Resources.Message("Talritra.Tray.Text"), Talritra.Resources.Message(key), icon, false);
+        _trayService.ShowNotification(Talritra.Resources.Message("Talritra.Tray.Text"), Talritra.Resources.Message(key), icon);
         return true;
     });
 
