@@ -15,13 +15,12 @@ namespace Telmebex.Most.PelteVia.MainWindow
         }
 
         /// <summary>
-        /// Ctrl+Shift+R opens the Information page, as the navigation does, and starts its report
-        /// as the page's own button does.
+        /// Ctrl+Shift+R opens the Information page through the navigation and starts its report as
+        /// the page's own button does.
         /// </summary>
-        private void OnCreateReport(object sender, ExecutedRoutedEventArgs e)
+        private async void OnCreateReport(object sender, ExecutedRoutedEventArgs e)
         {
-            PelteVia.Commands.SelectSettingsItem.Execute(null);
-            Most.Settings.Commands.SelectInformationItem.Execute(null);
+            await Talritra.ServiceLocator.GetService<Common.Services.NavigationService.INavigationService>().NavigateToAsync("Information");
             var report = ((Most.Settings.Information.ViewModel)Most.Settings.Information.Context.View.ViewModel).GenerateReportCommand;
             if (report.CanExecute(null))
             {

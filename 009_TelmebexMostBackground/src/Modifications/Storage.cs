@@ -74,8 +74,9 @@ namespace Telmebex.Most.Background.Modifications
 							File.Copy(Talritra.Factory.Path.Combine(cache, transaction.Path, file.Path), path, true);
 						}
 					}
-					corrupted = Path.GetFileName(Engine.Storage.Modifications.Path(client));
-					Configuration.Storage.Raw.Storage.Save(Engine.Storage.Modifications.Path(client),
+					string record = Engine.Storage.Modifications.Path(client);
+					corrupted = Path.GetFileName(record);
+					Configuration.Storage.Raw.Storage.Save(record,
 						new Engine.Storage.Modifications.Raw() { Timestamp = DateTime.Now, Names = selected.Select(modification => modification.Name).ToList() });
 					corrupted = null;
 					Talritra.Logger.Log($"[Modifications][Install]{client.Path}: {string.Join(", ", selected.Select(modification => modification.Name))}");
