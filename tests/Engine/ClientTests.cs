@@ -36,6 +36,7 @@ namespace Tests.Engine
             Assert.Same(client, clients.Active);
             Assert.Same(client, Factory.Client.Add(clients, game.Path + "/", false));
             Assert.Equal("1.29.1.0", client.Configuration.Version);
+            Assert.Equal(("1.29.1.0", game.Combine("bin/win64")), (client.Executables.Version, client.Executables.FullPath));
             Assert.Equal("crosshair", client.Transactions.PathFromIndex(1));
             Assert.Equal(TransactionDestination.Mods, client.Transactions.DestinationOf("sounds"));
             var actual = client.Modifications.Actual;

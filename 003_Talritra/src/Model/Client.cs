@@ -26,7 +26,6 @@ namespace Talritra.Model
 			Version = client.Version;
 			Realm = client.Realm;
 			Path = client.Path;
-			// The Executables clone drops its collection-level version and path metadata.
 			Executables = (Executables)client.Executables.Clone();
 			Runner = (Executable)client.Runner.Clone();
 			Extensions = (Extensions)client.Extensions.Clone();

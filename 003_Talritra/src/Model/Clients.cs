@@ -19,7 +19,8 @@ namespace Talritra.Model
 			{
 				foreach (Client client in values)
 				{
-					if (!clients.ContainsKey(client.Path))
+					// A client without a path has no key and is skipped.
+					if (client.Path != null && !clients.ContainsKey(client.Path))
 					{
 						clients.Add(client.Path, client);
 					}

@@ -11,9 +11,8 @@ namespace Talritra.Model
 	{
 		public object Clone()
 		{
-			// Copies only the items; VersionInfo, Version, Path and SubPath are not carried over
-			// to the clone.
-			Executables result = new Executables();
+			// Copies the items together with VersionInfo, Version, Path and SubPath.
+			Executables result = new Executables { VersionInfo = VersionInfo, Version = Version, Path = Path, SubPath = SubPath };
 			foreach (Executable executable in this)
 			{
 				result.Add((Executable)executable.Clone());

@@ -20,7 +20,7 @@ namespace Talritra.Registry
 			string result = null;
 			try
 			{
-				RegistryKey key = registryKey.OpenSubKey(path, PermissionCheck, Rights);
+				using RegistryKey key = registryKey.OpenSubKey(path, PermissionCheck, Rights);
 				if (key != null)
 				{
 					// Non-string kinds such as DWORD or binary values are treated as absent.
@@ -54,7 +54,7 @@ namespace Talritra.Registry
 			Dictionary<string, string> result = new Dictionary<string, string>();
 			try
 			{
-				RegistryKey key = registryKey.OpenSubKey(path, PermissionCheck, Rights);
+				using RegistryKey key = registryKey.OpenSubKey(path, PermissionCheck, Rights);
 				if (key != null)
 				{
 					foreach (string subPath in key.GetValueNames())

@@ -8,7 +8,12 @@ namespace Talritra.Storage
 	{
 		public static string CreateDirectory(string path)
 		{
-			Folder.Create(System.IO.Path.GetDirectoryName(path));
+			// A bare file name has no folder part to create.
+			string folder = System.IO.Path.GetDirectoryName(path);
+			if (!string.IsNullOrEmpty(folder))
+			{
+				Folder.Create(folder);
+			}
 			return path;
 		}
 

@@ -114,10 +114,10 @@ namespace Talritra.Storage
 				string binPath = Factory.Path.Combine(path, "bin");
 
 				string currentRealmFile = Factory.Path.Combine(path, "currentrealm.txt");
-				// A missing realm file defaults to RU; only the first line is used, upper-cased.
+				// A missing or empty realm file defaults to RU; only the first line is used, upper-cased.
 				string realm = !File.Exists(currentRealmFile)
 					? "RU"
-					: System.IO.File.ReadLines(currentRealmFile)?.First().ToUpper();
+					: System.IO.File.ReadLines(currentRealmFile).FirstOrDefault()?.ToUpper() ?? "RU";
 				
 				Logger.Log($"[Steam][Realm]{realm}");
 
