@@ -69,10 +69,10 @@ namespace Telmebex.Most.PelteVia.Helpers
             // 0.4 gives (1 - 0.4) × 150 + 50 = 140. A null progress counts as 0, i.e. From.
             if (from > to)
             {
-                return new GridLength(((1) - animationClock.CurrentProgress.GetValueOrDefault()) * (from - to) + to, GridUnitType.Pixel);
+                return new GridLength(((1) - animationClock.CurrentProgress.GetValueOrDefault()) * (from - to) + to, toValue.GridUnitType);
             }
 
-            return new GridLength((animationClock.CurrentProgress.GetValueOrDefault()) * (to - from) + from, GridUnitType.Pixel);
+            return new GridLength((animationClock.CurrentProgress.GetValueOrDefault()) * (to - from) + from, toValue.GridUnitType);
         }
 
 

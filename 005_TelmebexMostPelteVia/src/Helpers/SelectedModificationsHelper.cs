@@ -192,7 +192,7 @@ public static class SelectedModificationsHelper
             }
             else
             {
-                list.AddRange(GetPlainList(parent.SelectMany(it => it).Cast<T>()));
+                list.AddRange(GetPlainList(child.Cast<T>()));
             }
         }
 

@@ -114,6 +114,7 @@ namespace Telmebex.Most.PelteVia.MainWindow {
         protected override void OnWork(object sender, System.ComponentModel.DoWorkEventArgs e) {
             // The result is true whenever no exception escaped, even if nothing was downloaded. It
             // is false only after the error callback has run.
+            _isUpdatesUploaded = false;
             try {
                 var localConfigurations = LoadLocalConfigurations();
                 if (localConfigurations == null)
@@ -142,8 +143,9 @@ namespace Telmebex.Most.PelteVia.MainWindow {
         /// </summary>
         protected override void OnCompleted(object sender, System.ComponentModel.RunWorkerCompletedEventArgs e) {
             // The static reference is cleared before installation is queued, so a new check can
-            // start while the install dialog is still open.
-            _currentInstance = null;
+            // start while the install dialog is still open. A newer instance keeps its reference.
+            if (_currentInstance == this)
+                _currentInstance = null;
 
             if (e.Error != null) {
                 Logger.Log("Ошибка при обновлении");
@@ -200,7 +202,7 @@ namespace Telmebex.Most.PelteVia.MainWindow {
 
             var install = modificationsView.Handler.Install;
             if (install?.View?.Client != null) {
-                var killClient = new KillClient();
+                var killClient = _killClientFactory();
                 // ShowAsync returning false means the user declined, and the state is left
                 // unchanged.
                 if (await killClient.ShowAsync(install.View.Client)) {

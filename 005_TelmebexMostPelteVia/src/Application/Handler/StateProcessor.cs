@@ -44,13 +44,14 @@ namespace Telmebex.Most.PelteVia.Application.Handler
             set
             {
                 // Reassigning the same view does nothing. A new view gets the handler moved to it,
-                // then is processed once at once so its current state is acted on.
+                // then is processed once at once so its current state is acted on. A null view only
+                // detaches the handler.
                 if (view != value)
                 {
                     Unsubscribe(view);
                     view = value;
                     Subscribe(view);
-                    Process();
+                    if (view != null) Process();
                 }
             }
         }

@@ -12,6 +12,8 @@ public class SelectModificationsItem : ICommand
 {
     private const Background.Configurations.Model.States expected = Background.Configurations.Model.States.LoadingConfigurationsSuccessfully;
 
+    private bool querying;
+
     public bool CanExecute(object parameter)
     {
         var canExecute = false;
@@ -37,7 +39,13 @@ public class SelectModificationsItem : ICommand
         var result = state == expected && hasClient && hasConfiguration && hasModifications && !canExecute;
 
         Talritra.Logger.Log($"[Menu:Modifications] {result} (Configurations.State. Expected: {expected}. Actual: {state}. Client: {hasClient}. Configuration: {hasConfiguration}. Modifications: {hasModifications}. Frozen: {canExecute})");
-        CanExecuteChanged?.Invoke(this, EventArgs.Empty);
+        // A control re-queries when the event fires; that re-query does not raise it again.
+        if (!querying)
+        {
+            querying = true;
+            CanExecuteChanged?.Invoke(this, EventArgs.Empty);
+            querying = false;
+        }
 
         return result;
     }

@@ -12,6 +12,8 @@ public class SelectSettingsItem : ICommand
 {
     private const Background.Configurations.Model.States expected = Background.Configurations.Model.States.LoadingConfigurationsSuccessfully;
 
+    private bool querying;
+
     public bool CanExecute(object parameter)
     {
         var isFrozen = Context.View.Modifications.IsFrozen;
@@ -23,7 +25,13 @@ public class SelectSettingsItem : ICommand
         var result = state == expected && hasClient && !isFrozen;
 
         Talritra.Logger.Log($"[Menu:Settings] {result} (Configurations.State. Expected: {expected}. Actual: {state}. Frozen: {isFrozen})");
-        CanExecuteChanged?.Invoke(this, EventArgs.Empty);
+        // A control re-queries when the event fires; that re-query does not raise it again.
+        if (!querying)
+        {
+            querying = true;
+            CanExecuteChanged?.Invoke(this, EventArgs.Empty);
+            querying = false;
+        }
 
         return result;
     }

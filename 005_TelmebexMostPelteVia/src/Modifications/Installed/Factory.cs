@@ -113,7 +113,7 @@ namespace Telmebex.Most.PelteVia.Modifications.Installed
             /// </summary>
             public static void Build(ViewModel viewModel, Modification.Model.Modifications modifications, Telmebex.Model.HashCodeRules hashCodeRules)
 			{
-				if (viewModel != null && modifications != null && hashCodeRules != null)
+				if (viewModel != null && modifications?.Files?.Actual != null && hashCodeRules != null)
 				{
                     foreach (var item in modifications.Files.Actual) {
                         string fileName = item.Key;

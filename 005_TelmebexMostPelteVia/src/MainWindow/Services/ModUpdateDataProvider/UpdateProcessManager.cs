@@ -145,7 +145,7 @@ namespace Telmebex.Most.PelteVia.MainWindow.Services.ModUpdateDataProvider
             // registration and the event may fire, and the Try* calls let the first one win while
             // the other is ignored.
             var completionSource = new TaskCompletionSource<bool>();
-            cancellationToken.Register(() => completionSource.TrySetCanceled(cancellationToken));
+            using var registration = cancellationToken.Register(() => completionSource.TrySetCanceled(cancellationToken));
 
             // A worker error is rethrown from the await below. A cancelled run surfaces as
             // TaskCanceledException.

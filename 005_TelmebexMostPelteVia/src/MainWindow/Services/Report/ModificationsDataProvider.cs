@@ -32,7 +32,7 @@ public class ModificationsDataProvider : IModificationsDataProvider
     {
         try
         {
-            var client = await GetClientAsync(default);
+            var client = await GetClientAsync(cancellationToken);
 
             if (client == null)
             {
