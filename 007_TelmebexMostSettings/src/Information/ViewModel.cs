@@ -264,6 +264,7 @@ namespace Telmebex.Most.Settings.Information
             ReportStatus = "Подготовка отчета...";
             ReportProgress = 0;
             Common.PercentageProgress = 0;
+            _cancellationTokenSource = new CancellationTokenSource();
 
             _trayService = Talritra.ServiceLocator.GetService<ITrayService>();
 
@@ -291,7 +292,8 @@ namespace Telmebex.Most.Settings.Information
 
             try
             {
-                // Cancellation goes through the runner service, not a local token.
+                // Cancellation goes through the runner service; the local token only stops the
+                // waiting wave.
                 await _reportRunnerService.RunReportGenerationAsync(progress);
             }
             catch (Exception ex)
@@ -318,6 +320,7 @@ namespace Telmebex.Most.Settings.Information
 
         private void CancelReport()
         {
+            _cancellationTokenSource?.Cancel();
             _reportRunnerService.CancelReportGeneration();
         }
 

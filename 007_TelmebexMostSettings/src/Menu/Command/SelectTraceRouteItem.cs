@@ -16,6 +16,11 @@ namespace Telmebex.Most.Settings.Menu.Command
     public event System.EventHandler CanExecuteChanged;
 
     /// <summary>
+    /// Идёт запрос
+    /// </summary>
+    private bool querying;
+
+    /// <summary>
     /// Реализация ICommand
     /// </summary>
     public bool CanExecute(object parameter)
@@ -23,8 +28,13 @@ namespace Telmebex.Most.Settings.Menu.Command
       // Проверить
       Logger.Log($"[Settings.Menu:TraceRoute]");
 
-      // Получить
-      CanExecuteChanged?.Invoke(this, System.EventArgs.Empty);
+      // Получить (повторный запрос из обработчика событие не вызывает)
+      if (!querying)
+      {
+        querying = true;
+        CanExecuteChanged?.Invoke(this, System.EventArgs.Empty);
+        querying = false;
+      }
 
       // Доступно
       return true;
