@@ -34,13 +34,13 @@ namespace Talritra.Control.Helpers
         public static object SelectGeometry(Dictionary<int, Geometry> collection,
             int value)
         {
-            return SelectGeometryInt(collection, value);
+            return FindGeometry(collection, value);
         }
 
         public static object SelectGeometry(Dictionary<string, Geometry> collection,
             string value)
         {
-            return SelectGeometryInt(collection, value);
+            return FindGeometry(collection, value);
         }
 
         private static ImageSource Select(Dictionary<string, ImageSource> collection,
@@ -55,7 +55,7 @@ namespace Talritra.Control.Helpers
             return null;
         }
 
-        private static Geometry SelectGeometryInt(Dictionary<int, Geometry> collection,
+        private static Geometry FindGeometry(Dictionary<int, Geometry> collection,
             int key)
         {
             if (collection.TryGetValue(key, out var result))
@@ -65,7 +65,7 @@ namespace Talritra.Control.Helpers
             return null;
         }
 
-        private static Geometry SelectGeometryInt(Dictionary<string, Geometry> collection,
+        private static Geometry FindGeometry(Dictionary<string, Geometry> collection,
             string key)
         {
             // No such guard here, so a null key throws.
