@@ -35,17 +35,17 @@ namespace Talritra.Model
 
 		public string Platform { get; set; }
 
-		private string vGVersion = "";
+		private string version = "";
 
 		public string Version
 		{
 			get
 			{
-				return vGVersion;
+				return version;
 			}
 			set
 			{
-				vGVersion = value;
+				version = value;
 			}
 		}
 
