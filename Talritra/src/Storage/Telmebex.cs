@@ -15,7 +15,7 @@ namespace Talritra.Storage
 		/// <summary>
 		/// Makes sure the version-specific res_mods and mods folders exist before they are used.
 		/// </summary>
-		private static void CheckversionFoldersExists(Model.Extensions extensions)
+		private static void CheckVersionFoldersExists(Model.Extensions extensions)
 		{
 			if (!System.IO.Directory.Exists(extensions.FullPathResMods))
 			{
@@ -203,7 +203,7 @@ namespace Talritra.Storage
 			public static Model.Extensions Load(string path)
 			{
 				Model.Extensions result = Factory.Extensions.Generate(path);
-				CheckversionFoldersExists(result);
+				CheckVersionFoldersExists(result);
 				Logger.Log($"[Extensions][Load]{result.Path}");
 				return result;
 			}
