@@ -116,8 +116,8 @@ namespace Talritra.Storage
 				string currentRealmFile = Factory.Path.Combine(path, "currentrealm.txt");
 				// A missing or empty realm file defaults to RU; only the first line is used, upper-cased.
 				string realm = !File.Exists(currentRealmFile)
-					? "RU"
-					: System.IO.File.ReadLines(currentRealmFile).FirstOrDefault()?.ToUpper() ?? "RU";
+					? Model.Client.DefaultRealm
+					: System.IO.File.ReadLines(currentRealmFile).FirstOrDefault()?.ToUpper() ?? Model.Client.DefaultRealm;
 				
 				Logger.Log($"[Steam][Realm]{realm}");
 
