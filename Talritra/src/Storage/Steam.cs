@@ -111,7 +111,7 @@ namespace Talritra.Storage
 				Storage.Telmebex.Preferences.Load(path);
 				Model.Executable executable = Storage.Telmebex.Executable.Load(path);
 
-				string binPath = Factory.Path.Combine(path, "bin");
+				string binPath = Factory.Path.Combine(path, Storage.Telmebex.Binary.FolderName);
 
 				string currentRealmFile = Factory.Path.Combine(path, "currentrealm.txt");
 				// A missing or empty realm file defaults to RU; only the first line is used, upper-cased.
