@@ -57,9 +57,9 @@ namespace Talritra.Registry
 				using RegistryKey key = registryKey.OpenSubKey(path, PermissionCheck, Rights);
 				if (key != null)
 				{
-					foreach (string subPath in key.GetValueNames())
+					foreach (string name in key.GetValueNames())
 					{
-						result.Add(subPath, key.GetValue(subPath) as string);
+						result.Add(name, key.GetValue(name) as string);
 					}
 				}
 				else
