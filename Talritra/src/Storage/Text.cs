@@ -12,21 +12,21 @@ namespace Talritra.Storage
 		/// Returns the text between the first and second occurrence of tag in a line, trimmed of
 		/// spaces and tabs.
 		/// </summary>
-		private static string Parse(string tag, string value)
+		private static string Parse(string tag, string line)
 		{
 			string result = null;
-			int start = value.IndexOf(tag);
+			int start = line.IndexOf(tag);
 			// A tag at index 0 is ignored; real lines start with '<' before the tag.
 			if (start > 0)
 			{
 				// Skips the tag and its closing '>'.
 				start += tag.Length + 1;
-				int stop = value.IndexOf(tag, start);
+				int stop = line.IndexOf(tag, start);
 				if (stop > 0)
 				{
 					// Minus 2 drops the "</" that precedes the closing tag: in "<v>1.2</v>" with
 					// tag "v", the start is 3, the stop is 8, and "1.2" is returned.
-					result = value.Substring(start, stop - start - 2);
+					result = line.Substring(start, stop - start - 2);
 					result = result.Trim(Trims);
 				}
 			}
