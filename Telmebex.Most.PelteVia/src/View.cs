@@ -9,18 +9,18 @@ namespace Telmebex.Most.PelteVia {
         /// </summary>
         public View(Model model) {
             var factory = ServiceLocator.GetService<PelteVia.MainWindow.Factory>();
-            var applicationFactory = ServiceLocator.GetService<PelteVia.Application.Handler.StateProcessor>();
+            var applicationHandler = ServiceLocator.GetService<PelteVia.Application.Handler.StateProcessor>();
             var settingService = ServiceLocator.GetService<Engine.Services.ISettingsService>();
             var startupService = ServiceLocator.GetService<Common.Services.AutostartService.IStartupService>();
-            var modicationsHandler =
+            var modificationsHandler =
                 ServiceLocator.GetService<PelteVia.Modifications.Handler.StateProcessor>();
             Application = PelteVia.Application.Factory.View();
-            applicationFactory.View = PelteVia.Application.Factory.View();
+            applicationHandler.View = PelteVia.Application.Factory.View();
             // The new main window is also published as the current application window.
             CurrentApp.MainWindow.Window = MainWindow = factory.View(
                 model.MainWindow,
                 settingService,
-                modicationsHandler,
+                modificationsHandler,
                 Application
             );
 
