@@ -16,7 +16,7 @@ public class SelectModificationsItem : ICommand
 
     public bool CanExecute(object parameter)
     {
-        var canExecute = false;
+        var isFrozen = false;
 
         var client = Context.View.Clients.Model.Active;
         var state = Context.View.Configurations.State;
@@ -28,17 +28,17 @@ public class SelectModificationsItem : ICommand
         // service always passes a non-null value.
         if (parameter != null)
         {
-            canExecute = false;
+            isFrozen = false;
             this.Debug(@"Activated by: ""{0}""", parameter);
         }
         else
         {
-            canExecute = Context.View.Modifications.IsFrozen;
+            isFrozen = Context.View.Modifications.IsFrozen;
         }
 
-        var result = state == expected && hasClient && hasConfiguration && hasModifications && !canExecute;
+        var result = state == expected && hasClient && hasConfiguration && hasModifications && !isFrozen;
 
-        Talritra.Logger.Log($"[Menu:Modifications] {result} (Configurations.State. Expected: {expected}. Actual: {state}. Client: {hasClient}. Configuration: {hasConfiguration}. Modifications: {hasModifications}. Frozen: {canExecute})");
+        Talritra.Logger.Log($"[Menu:Modifications] {result} (Configurations.State. Expected: {expected}. Actual: {state}. Client: {hasClient}. Configuration: {hasConfiguration}. Modifications: {hasModifications}. Frozen: {isFrozen})");
         // A control re-queries when the event fires; that re-query does not raise it again.
         if (!querying)
         {
