@@ -131,7 +131,7 @@ namespace Telmebex.Most.PelteVia.Modifications.Handler
 
         public Clients.Handler.KillClient KillClient;
 
-        private void DoInstall(object x, EventArgs parameter)
+        private void DoInstall(object sender, EventArgs e)
         {
             try
             {
