@@ -104,7 +104,7 @@ namespace Telmebex.Most.PelteVia.Modifications
                 .Where(x => x.Enabled)
                 .SelectMany(x => x.Package)
                 .Select(package => package.Transaction)
-                .Select(transition => model.Client?.Transactions?.PathFromIndex(transition))
+                .Select(transaction => model.Client?.Transactions?.PathFromIndex(transaction))
                 .Where(path => model.Client.Transactions.DestinationOf(path) == _Modification_Model.TransactionDestination.Mods)
                 .Select(path => Path.GetFileNameWithoutExtension(path))
                 .Distinct();
