@@ -100,7 +100,7 @@ namespace Telmebex.Most.PelteVia.Modifications
         /// </summary>
         public static IEnumerable<string> GetPossiblePackagesInModsFolder(Engine.Model.Modifications model)
         {
-            var possibleNames = model.Actual
+            return model.Actual
                 .Where(x => x.Enabled)
                 .SelectMany(x => x.Package)
                 .Select(package => package.Transaction)
@@ -108,8 +108,6 @@ namespace Telmebex.Most.PelteVia.Modifications
                 .Where(path => model.Client.Transactions.DestinationOf(path) == _Modification_Model.TransactionDestination.Mods)
                 .Select(path => Path.GetFileNameWithoutExtension(path))
                 .Distinct();
-
-            return possibleNames;
         }
 
         private static Files GetExpectedFilesFromModFolder(Files actualFiles, IEnumerable<string> possibleFileNamesInModsFolder)

@@ -186,8 +186,7 @@ namespace Telmebex.Most.PelteVia.MainWindow.Services.ModUpdateDataProvider
 
             // LastOrDefault after an ascending sort picks the largest version. OrderBy is stable,
             // so among entries that compare equal the last one in input order is returned.
-            var maxVersion = validVersions.OrderBy(v => v, Comparer<string>.Create((v1, v2) => Version.Compare(v1, v2))).LastOrDefault();
-            return maxVersion;
+            return validVersions.OrderBy(v => v, Comparer<string>.Create((v1, v2) => Version.Compare(v1, v2))).LastOrDefault();
         }
 
         /// <summary>
