@@ -35,7 +35,7 @@ namespace Telmebex.Most.PelteVia.MainWindow.Services.ModUpdateDataProvider
             {
                 // The cache is the ".Cache" folder under Storage.Path. A missing folder gives an
                 // empty list, not an exception.
-                string cachePath = Talritra.Factory.Path.Combine(Storage.Path, ".Cache");
+                string cachePath = Talritra.Factory.Path.Combine(Storage.Path, Storage.Cache.FolderName);
                 if (string.IsNullOrEmpty(cachePath) || !Directory.Exists(cachePath))
                 {
                     _logger.LogError($"Путь к кэшу '{cachePath}' не найден.");
@@ -87,7 +87,7 @@ namespace Telmebex.Most.PelteVia.MainWindow.Services.ModUpdateDataProvider
                 // "Shared" entry first, then the rest in ascending order.
                 var normalVersions = allLocalVersions
                     .Where(v => !string.Equals(v, "Shared", StringComparison.OrdinalIgnoreCase) &&
-                               !string.Equals(v, "Videos", StringComparison.OrdinalIgnoreCase))
+                               !string.Equals(v, Storage.Cache.Videos.FolderName, StringComparison.OrdinalIgnoreCase))
                     .OrderBy(v => v, Comparer<string>.Create((v1, v2) => Version.Compare(v1, v2)))
                     .ToList();
 
