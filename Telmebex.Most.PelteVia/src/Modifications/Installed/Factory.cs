@@ -176,8 +176,8 @@ namespace Telmebex.Most.PelteVia.Modifications.Installed
                     {
                         Append(model, string.Empty, report);
                     }
-                    Files.Append(viewModel.UnidentifiedFiles, "Most.Modifications.Files.Unidentified.Message", report);
-                    Files.Append(viewModel.ModifiedFiles, "Most.Modifications.Files.Modified.Message", report);
+                    Files.Append(viewModel.UnidentifiedFiles, Files.UnidentifiedFilesMessage, report);
+                    Files.Append(viewModel.ModifiedFiles, Files.ModifiedFilesMessage, report);
                 }
                 return report;
             }
