@@ -266,10 +266,10 @@ namespace Telmebex.Most.PelteVia.Modifications.Installed
             /// </summary>
             public static IEnumerable<string> Generate(Engine.Model.Client client)
             {
-                var actual = Configuration.Factory.Groups.Names.Generate(client.Configuration);
+                var groupNames = Configuration.Factory.Groups.Names.Generate(client.Configuration);
                 return
                     client.Modifications.Actual.Names
-                        .Except(actual);
+                        .Except(groupNames);
             }
         }
     }
