@@ -122,8 +122,8 @@ namespace  Telmebex.Most.PelteVia.Modifications.Handler
 						// The names sent in the install report leave out configuration group
 						// names.
 						var installedModificationNames = Installed.Factory.Names.Generate(Client);
-						var installMetrica = Talritra.Hole.Factory.Action.ModsWasInstalled.Generate(Client, installedModificationNames);
-						Talritra.Hole.Commands.ModsWasInstalled.Execute(installMetrica);
+						var installMetric = Talritra.Hole.Factory.Action.ModsWasInstalled.Generate(Client, installedModificationNames);
+						Talritra.Hole.Commands.ModsWasInstalled.Execute(installMetric);
 					break;
 					  
 					// Both states return the main menu to Normal.
