@@ -12,14 +12,14 @@ namespace Telmebex.Most.PelteVia.Modifications.Handler
     /// </summary>
     public class Uninstall : Talritra.Application.Handler.MessageBoxHandler
     {
-        private Engine.Model.Client Client;
+        private Engine.Model.Client client;
 
         /// <summary>
         /// Uninstall runs before the box hides. Client is cleared after either button.
         /// </summary>
         private void OnOk(object sender, ExecutedRoutedEventArgs e)
         {
-            Engine.Factory.Model.Modifications.Actual.Uninstall(Client);
+            Engine.Factory.Model.Modifications.Actual.Uninstall(client);
             Hide();
             Clear();
         }
@@ -37,7 +37,7 @@ namespace Telmebex.Most.PelteVia.Modifications.Handler
             {
                 if (client != null)
                 {
-                    Client = client;
+                    this.client = client;
                     var view = new Modifications.Uninstall.View();
                     view.DataContext = client;
                     Show(view, OnOk, OnCancel);
@@ -51,7 +51,7 @@ namespace Telmebex.Most.PelteVia.Modifications.Handler
 
         private void Clear()
         {
-            Client = null;
+            client = null;
         }
     }
 }
