@@ -13,12 +13,12 @@ namespace Telmebex.Most.PelteVia.Application.Status.AccessDenied
         /// </summary>
         private void OnHyperlinkClick(object sender, System.Windows.Navigation.RequestNavigateEventArgs e)
         {
-            var CorruptedModification = ((Modifications.Status.ViewModel)DataContext).CorruptedModification;
+            var corruptedModification = ((Modifications.Status.ViewModel)DataContext).CorruptedModification;
 
-            if (CorruptedModification is { Length: > 0 })
+            if (corruptedModification is { Length: > 0 })
             {
                 // The search text is assigned before locking windows are closed.
-                Telmebex.Most.Engine.Storage.Unlocker.TextToFind = CorruptedModification;
+                Telmebex.Most.Engine.Storage.Unlocker.TextToFind = corruptedModification;
                 Telmebex.Most.Engine.Storage.Unlocker.CloseLockingWindows();
             }
         }
