@@ -119,7 +119,7 @@ public static class SelectedModificationsHelper
         return new ObservableCollection<Modifications.Installed.Group.ViewModel>(selectedModificationsList);
     }
 
-    public static void SwitchModificationState(Client Client, Modifications.Installed.Item.ViewModel modToUncheck)
+    public static void SwitchModificationState(Client client, Modifications.Installed.Item.ViewModel modToUncheck)
     {
         if (modToUncheck == null)
         {
@@ -127,7 +127,7 @@ public static class SelectedModificationsHelper
         }
 
         var topParent = GetTopParent(modToUncheck);
-        var parentModification = Modifications.Item.Factory.Generate(Talritra.Application.Language.Name, topParent.Name, Client);
+        var parentModification = Modifications.Item.Factory.Generate(Talritra.Application.Language.Name, topParent.Name, client);
         var originalModification = Context.View.Modifications.ViewModel;
 
         // Если корневая модификация совпадает с ТОП в списке, то выбирем ее, иначе - загенерированную обманку.

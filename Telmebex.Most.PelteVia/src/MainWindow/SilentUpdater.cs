@@ -166,11 +166,11 @@ namespace Telmebex.Most.PelteVia.MainWindow {
                 // behind it.
                 System.Windows.Application.Current.Dispatcher.Invoke(() => {
                     try {
-                        Application.View AppView = null;
+                        Application.View appView = null;
                         if (System.Windows.Application.Current.MainWindow is View view) {
-                            AppView = view.ApplicationView;
+                            appView = view.ApplicationView;
                         }
-                        AppView.State = Background.Application.Model.States.Updating;
+                        appView.State = Background.Application.Model.States.Updating;
                     }
                     catch (Exception ex) {
                         Logger.Log($"Ошибка при обновлении State: {ex.Message}");
