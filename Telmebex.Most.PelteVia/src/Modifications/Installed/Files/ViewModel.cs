@@ -22,9 +22,9 @@ namespace Telmebex.Most.PelteVia.Modifications.Installed.Files
 
 		public void Add(string name, long expectedSize, long actualSize)
 		{
-			bool old = Count == 0;
+			bool wasEmpty = Count == 0;
 			base.Add(new File.ViewModel(name, new File.Size.ViewModel(expectedSize, actualSize)));
-			if (old)
+			if (wasEmpty)
 			{
 				NotifyVisibleChanged();
 			}
@@ -32,9 +32,9 @@ namespace Telmebex.Most.PelteVia.Modifications.Installed.Files
 
 		protected override void ClearItems()
 		{
-			bool old = Count > 0;
+			bool hadItems = Count > 0;
 			base.ClearItems();
-			if (old)
+			if (hadItems)
 			{
 				NotifyVisibleChanged();
 			}
