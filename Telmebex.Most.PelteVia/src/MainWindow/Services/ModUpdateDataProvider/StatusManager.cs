@@ -6,9 +6,9 @@ using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Threading;
 using Telmebex.Most.Common.Services.AutoupdateServise;
-using VA = Telmebex.Most.Background.Application.Model;
-using VC = Telmebex.Most.Background.Configurations.Model;
-using VM = Telmebex.Most.Background.Modifications.Model;
+using ApplicationModel = Telmebex.Most.Background.Application.Model;
+using ConfigurationsModel = Telmebex.Most.Background.Configurations.Model;
+using ModificationsModel = Telmebex.Most.Background.Modifications.Model;
 using PlayViewModel = Telmebex.Most.PelteVia.Client.Play.ViewModel;
 
 namespace Telmebex.Most.PelteVia.MainWindow.Services.ModUpdateDataProvider
@@ -27,7 +27,7 @@ namespace Telmebex.Most.PelteVia.MainWindow.Services.ModUpdateDataProvider
             _logger = logger ?? throw new ArgumentNullException(nameof(logger));
         }
 
-        public async Task SetApplicationStatusAsync(VA.States state, CancellationToken cancellationToken)
+        public async Task SetApplicationStatusAsync(ApplicationModel.States state, CancellationToken cancellationToken)
         {
             // Background priority queues the write behind pending input and rendering. The
             // returned task completes only after the delegate has run on the UI thread.
@@ -42,7 +42,7 @@ namespace Telmebex.Most.PelteVia.MainWindow.Services.ModUpdateDataProvider
             }, DispatcherPriority.Background);
         }
 
-        public async Task SetConfigurationStatusAsync(VC.States state, CancellationToken cancellationToken)
+        public async Task SetConfigurationStatusAsync(ConfigurationsModel.States state, CancellationToken cancellationToken)
         {
             await System.Windows.Application.Current.Dispatcher.InvokeAsync(() =>
             {
@@ -55,7 +55,7 @@ namespace Telmebex.Most.PelteVia.MainWindow.Services.ModUpdateDataProvider
             }, DispatcherPriority.Background);
         }
 
-        public async Task SetModificationStatusAsync(VM.States state, CancellationToken cancellationToken)
+        public async Task SetModificationStatusAsync(ModificationsModel.States state, CancellationToken cancellationToken)
         {
             await System.Windows.Application.Current.Dispatcher.InvokeAsync(() =>
             {
@@ -82,11 +82,11 @@ namespace Telmebex.Most.PelteVia.MainWindow.Services.ModUpdateDataProvider
         }
 
 
-        public async Task<VA.States> GetApplicationStatusAsync(CancellationToken cancellationToken)
+        public async Task<ApplicationModel.States> GetApplicationStatusAsync(CancellationToken cancellationToken)
         {
             return await System.Windows.Application.Current.Dispatcher.InvokeAsync(() =>
             {
-                // A missing view or application yields default(VA.States), which the caller cannot
+                // A missing view or application yields default(ApplicationModel.States), which the caller cannot
                 // tell apart from a real state with that value.
                 return AppContext.GetView()?.Application?.State ?? default;
             });

@@ -8,9 +8,9 @@ using Telmebex.Most.Background;
 using Telmebex.Most.Background.Configurations;
 using Telmebex.Most.Common.Services.AutoupdateServise;
 using Telmebex.Most.Configuration.Model.Raw;
-using VA = Telmebex.Most.Background.Application.Model;
-using VC = Telmebex.Most.Background.Configurations.Model;
-using VM = Telmebex.Most.Background.Modifications.Model;
+using ApplicationModel = Telmebex.Most.Background.Application.Model;
+using ConfigurationsModel = Telmebex.Most.Background.Configurations.Model;
+using ModificationsModel = Telmebex.Most.Background.Modifications.Model;
 
 namespace Telmebex.Most.PelteVia.MainWindow.Services.ModUpdateDataProvider
 {
@@ -49,10 +49,10 @@ namespace Telmebex.Most.PelteVia.MainWindow.Services.ModUpdateDataProvider
             _logger.Log("Начинаем межверсионное обновление...");
             // The application state is written first, and only then is the configuration state
             // awaited for done.
-            await _statusManager.SetApplicationStatusAsync(VA.States.appStartDone, cancellationToken);
+            await _statusManager.SetApplicationStatusAsync(ApplicationModel.States.appStartDone, cancellationToken);
             bool success = await _statusManager.WaitForStatusAsync(
                 () => _statusManager.GetConfigurationStatusAsync(cancellationToken),
-                VC.States.done,
+                ConfigurationsModel.States.done,
                 cancellationToken,
                 120000);
             if (!success)
@@ -63,10 +63,10 @@ namespace Telmebex.Most.PelteVia.MainWindow.Services.ModUpdateDataProvider
 
             // The write is awaited, so the state reads configUpdated before the first poll. The
             // wait then ends only when the state moves on to done.
-            await _statusManager.SetConfigurationStatusAsync(VC.States.configUpdated, cancellationToken);
+            await _statusManager.SetConfigurationStatusAsync(ConfigurationsModel.States.configUpdated, cancellationToken);
             success = await _statusManager.WaitForStatusAsync(
                 () => _statusManager.GetConfigurationStatusAsync(cancellationToken),
-                VC.States.done,
+                ConfigurationsModel.States.done,
                 cancellationToken,
                 120000);
             if (!success)
@@ -97,10 +97,10 @@ namespace Telmebex.Most.PelteVia.MainWindow.Services.ModUpdateDataProvider
 
             // The modifications are set to clean and must reach done. This runs only after the
             // client list has been rebuilt.
-            await _statusManager.SetModificationStatusAsync(VM.States.clean, cancellationToken);
+            await _statusManager.SetModificationStatusAsync(ModificationsModel.States.clean, cancellationToken);
             success = await _statusManager.WaitForStatusAsync(
                 () => _statusManager.GetModificationStatusAsync(cancellationToken),
-                VM.States.done,
+                ModificationsModel.States.done,
                 cancellationToken,
                 120000);
             if (!success)
@@ -159,19 +159,19 @@ namespace Telmebex.Most.PelteVia.MainWindow.Services.ModUpdateDataProvider
                     completionSource.TrySetResult(true);
             };
 
-            worker.Run(localConfig, new VC(), background);
+            worker.Run(localConfig, new ConfigurationsModel(), background);
             // ConfigureAwait(false) lets the rest run off the UI thread. The status calls that
             // follow still reach the view through Application.Current.Dispatcher.
             bool result = await completionSource.Task.ConfigureAwait(false);
 
             if (result)
             {
-                await _statusManager.SetApplicationStatusAsync(VA.States.appStartDone, cancellationToken);
+                await _statusManager.SetApplicationStatusAsync(ApplicationModel.States.appStartDone, cancellationToken);
                 // Here it is the application state that is awaited, with coreUpdated as the
                 // target, not the configuration state.
                 bool success = await _statusManager.WaitForStatusAsync(
                     () => _statusManager.GetApplicationStatusAsync(cancellationToken),
-                    VA.States.coreUpdated,
+                    ApplicationModel.States.coreUpdated,
                     cancellationToken,
                     120000);
 
@@ -181,10 +181,10 @@ namespace Telmebex.Most.PelteVia.MainWindow.Services.ModUpdateDataProvider
                     return false;
                 }
 
-                await _statusManager.SetModificationStatusAsync(VM.States.clean, cancellationToken);
+                await _statusManager.SetModificationStatusAsync(ModificationsModel.States.clean, cancellationToken);
                 success = await _statusManager.WaitForStatusAsync(
                    () => _statusManager.GetModificationStatusAsync(cancellationToken),
-                   VM.States.done,
+                   ModificationsModel.States.done,
                    cancellationToken,
                    120000);
 
@@ -213,7 +213,7 @@ namespace Telmebex.Most.PelteVia.MainWindow.Services.ModUpdateDataProvider
             // and never reported to the caller, while cancellation still throws.
             var success = await _statusManager.WaitForStatusAsync(
                 () => _statusManager.GetModificationStatusAsync(cancellationToken),
-                VM.States.changed,
+                ModificationsModel.States.changed,
                 cancellationToken,
                 120000,
                 500);
