@@ -35,7 +35,7 @@ namespace Telmebex.Most.PelteVia.MainWindow {
         private readonly Func<KillClient> _killClientFactory;
         private readonly Action<Exception> _errorCallback;
         private static SilentUpdater _currentInstance;
-        private bool _isUpdatesUploaded;
+        private bool _isUpdatesDownloaded;
         private bool _isManualCheck;
         private readonly ITrayService _trayService;
         protected Model Status;
@@ -50,7 +50,7 @@ namespace Telmebex.Most.PelteVia.MainWindow {
             ITrayService trayService,
             Func<KillClient> killClientFactory = null) : base("SilentUpdater") {
             _errorCallback = errorCallback;
-            _isUpdatesUploaded = false;
+            _isUpdatesDownloaded = false;
             _isManualCheck=false;
             _killClientFactory = killClientFactory ?? (() => new KillClient());
             _trayService = trayService ?? throw new ArgumentNullException(nameof(trayService));
@@ -114,7 +114,7 @@ namespace Telmebex.Most.PelteVia.MainWindow {
         protected override void OnWork(object sender, System.ComponentModel.DoWorkEventArgs e) {
             // The result is true whenever no exception escaped, even if nothing was downloaded. It
             // is false only after the error callback has run.
-            _isUpdatesUploaded = false;
+            _isUpdatesDownloaded = false;
             try {
                 var localConfigurations = LoadLocalConfigurations();
                 if (localConfigurations == null)
@@ -161,7 +161,7 @@ namespace Telmebex.Most.PelteVia.MainWindow {
             var modificationsView = GetModificationsView();
             // Installation is queued only after a download completed in this run. That flag is set
             // nowhere else.
-            if (_isUpdatesUploaded && modificationsView != null) {
+            if (_isUpdatesDownloaded && modificationsView != null) {
                 // The Updating state is set synchronously, before the installation work is queued
                 // behind it.
                 System.Windows.Application.Current.Dispatcher.Invoke(() => {
@@ -315,7 +315,7 @@ namespace Telmebex.Most.PelteVia.MainWindow {
             }
 
             var install = GetModificationsView().Handler.Install;
-            // While the game runs, nothing is downloaded and the upload flag stays false, so
+            // While the game runs, nothing is downloaded and the download flag stays false, so
             // OnCompleted does not start installation.
             if (IsClientRunning(install.View.Client)) {
 
@@ -349,7 +349,7 @@ namespace Telmebex.Most.PelteVia.MainWindow {
                     // This blocks until the updater finishes, fails, or the worker is cancelled.
                     completionSource.Task.GetAwaiter().GetResult();
                     Logger.Log("Обновления загружены");
-                    _isUpdatesUploaded = true;
+                    _isUpdatesDownloaded = true;
                 }
             }
             catch (OperationCanceledException) {
