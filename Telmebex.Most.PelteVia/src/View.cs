@@ -10,7 +10,7 @@ namespace Telmebex.Most.PelteVia {
         public View(Model model) {
             var factory = ServiceLocator.GetService<PelteVia.MainWindow.Factory>();
             var applicationHandler = ServiceLocator.GetService<PelteVia.Application.Handler.StateProcessor>();
-            var settingService = ServiceLocator.GetService<Engine.Services.ISettingsService>();
+            var settingsService = ServiceLocator.GetService<Engine.Services.ISettingsService>();
             var startupService = ServiceLocator.GetService<Common.Services.AutostartService.IStartupService>();
             var modificationsHandler =
                 ServiceLocator.GetService<PelteVia.Modifications.Handler.StateProcessor>();
@@ -19,7 +19,7 @@ namespace Telmebex.Most.PelteVia {
             // The new main window is also published as the current application window.
             CurrentApp.MainWindow.Window = MainWindow = factory.View(
                 model.MainWindow,
-                settingService,
+                settingsService,
                 modificationsHandler,
                 Application
             );
@@ -28,7 +28,7 @@ namespace Telmebex.Most.PelteVia {
             Application = PelteVia.Application.Factory.View();
             Configurations = PelteVia.Configurations.Factory.View();
             Modifications = PelteVia.Modifications.Factory.View(model.MediaPlayer);
-            Settings = PelteVia.Settings.Factory.View(Clients.Model, model.MainWindow,settingService, startupService);
+            Settings = PelteVia.Settings.Factory.View(Clients.Model, model.MainWindow,settingsService, startupService);
         }
 
         /// <summary>
