@@ -18,12 +18,12 @@ namespace Telmebex.Most.Settings.Information
         /// <summary>
         /// With the default clients, Clients and therefore Client stay null.
         /// </summary>
-        public static View View(Engine.Model.Clients сlients = default)
+        public static View View(Engine.Model.Clients clients = default)
         {
             var view = new View();
             view.ViewModel = new ViewModel()
             {
-                Clients = сlients
+                Clients = clients
             };
             return view;
         }
