@@ -144,11 +144,11 @@ namespace Telmebex.Most.Settings.Information
 			{
 				var size = Storage.Cache.Videos.Size;
 
-                var createCacheEnabled = size > 0;
+                var clearVideoCacheEnabled = size > 0;
 
-                if (createCacheEnabled != _clearVideoCacheEnabled)
+                if (clearVideoCacheEnabled != _clearVideoCacheEnabled)
                 {
-                    _clearVideoCacheEnabled = createCacheEnabled;
+                    _clearVideoCacheEnabled = clearVideoCacheEnabled;
                     CommandManager.InvalidateRequerySuggested();
                 }
 
