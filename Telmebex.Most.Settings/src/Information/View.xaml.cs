@@ -41,7 +41,7 @@ namespace Telmebex.Most.Settings.Information
         /// <summary>
         /// Setting this also sets DataContext, so the bindings follow the assigned view model.
         /// </summary>
-        public new object ViewModel
+        public object ViewModel
         {
             get => viewModel;
             set => DataContext = viewModel = value;
