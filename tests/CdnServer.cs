@@ -8,7 +8,7 @@ using Xunit;
 namespace Tests
 {
     /// <summary>
-    /// The content server stand-in: a static file server over stubs/cdn on the port of 003's CdnUrl.
+    /// The content server stand-in: a static file server over stubs/cdn on the port of Talritra's CdnUrl.
     /// Started here when nothing listens there yet, stopped after the tests.
     /// </summary>
     public sealed class CdnServer : IDisposable
